@@ -1,0 +1,13 @@
+/// <summary>
+/// Level editor brush types.
+/// </summary>
+internal enum BrushKind
+{
+    None,
+    Available,
+    Empty,
+    Candy,
+    Default,
+    Cage,
+    Jelly
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// None is 0, the default value.
+/// </summary>
+public enum Campaign {
+    None,
+    FirstCampaign,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CloseCrossButton : MonoBehaviour 
+{
+    /// <summary>
+    /// Does nothing, so any settings passed in are ignored.
+    /// </summary>
+    public void ApplyGuiSettings(GuiSettings guiSettings)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Corner fill styles.
+/// </summary>
+public enum CornerFillKind {
+	Default,
+	Random,
+	Anternation
+}

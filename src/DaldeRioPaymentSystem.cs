@@ -1,0 +1,7 @@
+/// <summary>
+/// Payment providers.
+/// </summary>
+public enum DaldeRioPaymentSystem {
+	Paypal,
+	Xsolla
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// What happens after a level is lost.
+/// </summary>
+public enum DefeatMode {
+	None,
+    Resurrect,
+    HeroDeath,
+    Restart
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class DestroyAllJellyPanel: TargetItem
+{
+	public UILabel leftJellies;
+
+	void Awake ()
+	{
+		icon.spriteName = GameLogic.GetSpriteCell (CellKind.Jelly, ColorKind.Random);
+	}
+
+	public override void SetNewCount ()
+	{
+		newCount = (int)The.gameLogic.totalNoOfJellies;
+	}
+
+	public override void SyncLabels ()
+	{
+		if(leftJellies != null){
+      leftJellies.text = string.Format(Localization.Get("GlassLeft"), currentCount);
+			if(currentCount <= 0){
+				leftJellies.color = colorZero;
+			}else {
+				leftJellies.color = colorMany;
+			}
+		}
+		if(count != null) {
+			count.text = currentCount.ToString ();
+			if(currentCount <= 0){
+				count.color = colorZero;
+			}else {
+				count.color = colorMany;
+			}
+		}
+	}
+}

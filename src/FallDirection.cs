@@ -1,0 +1,8 @@
+/// <summary>
+/// Sideways fall direction.
+/// </summary>
+internal enum FallDirection {
+    None,
+    Left,
+    Right
+}

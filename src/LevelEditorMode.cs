@@ -1,0 +1,13 @@
+/// <summary>
+/// Level editor panels.
+/// </summary>
+internal enum LevelEditorMode {
+    Palette,
+    Options,
+    Special,
+	Teleport,
+	Tutorial,
+	Lives,
+	Shift,
+	Gates,
+}

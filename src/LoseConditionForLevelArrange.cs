@@ -1,0 +1,8 @@
+/// <summary>
+/// Resource that limits a level.
+/// </summary>
+public enum LoseConditionForLevelArrange {
+	None,
+	Moves,
+	Time
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Music tracks; InGame is used by FirstCampaign.
+/// </summary>
+public enum MusicTrackKind{
+	None,
+	MainMenu,
+	InGame,
+	FinalScreen,
+	Map,
+    Starring
+}

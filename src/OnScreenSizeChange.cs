@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when the screen size changes.
+/// </summary>
+public delegate void OnScreenSizeChange();

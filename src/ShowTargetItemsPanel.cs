@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Builds one TargetItem per target on the first Sync; later calls only refresh them. A change in
+/// the level's targets after that is never shown.
+/// </summary>
+public class ShowTargetItemsPanel : MonoBehaviour
+{
+    List<TargetItem> items;
+
+    public void Sync()
+    {
+        if (items == null)
+        {
+            items = new List<TargetItem>();
+            List<ItemCount> sc = The.level.TargetCandies;
+            int total = sc.Count;
+
+            int num = 0;
+            foreach (ItemCount itemCount in sc)
+            {
+                TargetItem ti = NGUITools.AddChild(gameObject, GameGuiJelly.instance.targetItemPrefab.gameObject).GetComponent<TargetItem>();
+                ti.SetItemCount(itemCount, gameObject);
+                // Sets out the items in a row centred on the panel.
+                ti.SetPosition(num, total);
+                items.Add(ti);
+                num++;
+            }
+        }
+        else
+        {
+            foreach (TargetItem ti in items)
+            {
+                ti.Sync();
+            }
+        }
+    }
+}
