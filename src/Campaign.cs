@@ -3,5 +3,6 @@
 /// </summary>
 public enum Campaign {
     None,
+    Undefined = None,
     FirstCampaign,
 }

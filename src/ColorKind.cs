@@ -3,6 +3,7 @@
 /// </summary>
 public enum ColorKind {
 	Random,
+	Normal = Random,
 	Green0,
 	Red1,
 	Yellow2,

@@ -107,6 +107,11 @@ public class GameGuiJelly : MonoBehaviour
         ResizeScreen();
     }
 
+    void OnGUI()
+    {
+        ServerLevels.InGameMenu();
+    }
+
 
     public void ResizeScreen()
     {

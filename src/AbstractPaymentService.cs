@@ -1,0 +1,100 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Base of the store and sign-in services. No store or account can be reached here: sign-in gives
+/// a local account, every purchase answers unpaid.
+/// </summary>
+public abstract class AbstractPaymentService : MonoBehaviour
+{
+    AbstractPaymentService store;
+
+    /// <summary>
+    /// Starts the sign-in; a service with leaderboards signs in through the leaderboard service.
+    /// The key (the store's) is not needed by the stand-ins.
+    /// </summary>
+    public virtual void Init(string key)
+    {
+        if (EnabledLeaderboards()) {
+            LeaderboardAchievementService.Init(ok => {
+                if (ok) {
+                    Auth.SignIn(GetPartnerKind());
+                } else {
+                    Auth.SetReady();
+                }
+            });
+        } else {
+            StartCoroutine(SignIn());
+        }
+    }
+
+    IEnumerator SignIn()
+    {
+        yield return null;
+        Auth.SignIn(GetPartnerKind());
+    }
+
+    public virtual PartnerKind GetPartnerKind()
+    {
+        return PartnerSetup.partner;
+    }
+
+    public string GetPartnerName()
+    {
+        return GetPartnerKind().ToString();
+    }
+
+    public virtual float GetAuthTimeout()
+    {
+        return 5f;
+    }
+
+    public virtual bool EnabledLeaderboards()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A partner service signs in only; purchases go to the service it took over from.
+    /// </summary>
+    public void SetPaymentService(AbstractPaymentService old)
+    {
+        store = old;
+    }
+
+    public virtual string GetItemPrice(PurchaseKind kind)
+    {
+        return string.Empty;
+    }
+
+    public virtual void Purchase(PurchaseKind kind, Action<bool> onDone)
+    {
+        if (store) {
+            store.Purchase(kind, onDone);
+            return;
+        }
+        Debug.Log(GetType() + ": no store here, " + kind + " unpaid");
+        onDone(false);
+    }
+
+    public virtual void ShowLeaderboard(Campaign campaign, int levelIndex)
+    {
+        Debug.Log(GetType() + " has no leaderboards");
+    }
+
+    public virtual void ReportCampaignCompleted(Campaign campaign)
+    {
+        Debug.Log(GetType() + " has no achievements");
+    }
+
+    public void NotifyWhenLivesFull(bool onlyWhenEmpty)
+    {
+        Debug.Log("The game keeps no lives: no notification");
+    }
+
+    public void ProcessGift(Gift gift)
+    {
+        Debug.Log("Gift: " + gift);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of a level's layout, indexed by column.
+/// </summary>
+public class CellConfigRow
+{
+    public CellConfig[] cells;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Stand-in for the developers' cheat store: a local account, purchases unpaid.
+/// </summary>
+public class CheatsPaymentService : AbstractPaymentService
+{
+}

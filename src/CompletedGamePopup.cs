@@ -1,0 +1,9 @@
+using System;
+
+public class CompletedGamePopup : IngamePopup
+{
+    public static void ShowPopup(Action onClose)
+    {
+        Open<CompletedGamePopup>(onClose);
+    }
+}

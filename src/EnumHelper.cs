@@ -1,0 +1,23 @@
+using System;
+
+public static class EnumHelper {
+	public static DictionaryFixed<Race, MonsterKind> RaceMonsterKinds = new DictionaryFixed<Race, MonsterKind>();
+
+	/// <summary>
+	/// The campaign after this one in enum order; Campaign.Undefined past the last.
+	/// </summary>
+	public static Campaign GetNextCampaign(Campaign campaign) {
+		return Neighbour(campaign + 1);
+	}
+
+	/// <summary>
+	/// The campaign before this one in enum order; Campaign.Undefined before the first.
+	/// </summary>
+	public static Campaign GetPrevCampaign(Campaign campaign) {
+		return Neighbour(campaign - 1);
+	}
+
+	static Campaign Neighbour(Campaign campaign) {
+		return Enum.IsDefined(typeof(Campaign), campaign) ? campaign : Campaign.Undefined;
+	}
+}

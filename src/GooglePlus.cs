@@ -1,0 +1,37 @@
+/// <summary>
+/// Stand-in for the Google Play Games login: signs in through the leaderboard service (the Play
+/// Games stand-in) to a local account; keeps the local save it took over with.
+/// </summary>
+public class GooglePlus : AbstractPaymentService
+{
+    public Progress localProgress;
+    public string localHash;
+
+    public override PartnerKind GetPartnerKind()
+    {
+        return PartnerKind.GooglePlus;
+    }
+
+    public override bool EnabledLeaderboards()
+    {
+        return true;
+    }
+
+    public override void ShowLeaderboard(Campaign campaign, int levelIndex)
+    {
+        LeaderboardAchievementService.ShowLeaderboard(campaign.ToString(), levelIndex);
+    }
+
+    /// <summary>
+    /// The campaign's achievement is its level 0 one: ACH_&lt;CAMPAIGN&gt;0.
+    /// </summary>
+    public override void ReportCampaignCompleted(Campaign campaign)
+    {
+        LeaderboardAchievementService.UnlockAchievement(campaign.ToString(), 0);
+    }
+
+    public static string GetLeaderboardName(int index, string campaign)
+    {
+        return "LEAD_" + campaign.ToUpper() + index;
+    }
+}

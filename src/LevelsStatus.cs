@@ -1,0 +1,4 @@
+public class LevelsStatus
+{
+    public DictionaryFixed<Campaign, CampaignInfo> levels;
+}

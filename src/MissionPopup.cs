@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A level's number and goal; with play on, its Play button loads the level.
+/// </summary>
+public class MissionPopup : IngamePopup
+{
+    public UILabel title;
+    public UILabel text;
+    public GameObject playButton;
+    LevelConfig level;
+
+    public static void ShowPopup(LevelConfig level, Action onClose, bool play = false)
+    {
+        var popup = Open<MissionPopup>(onClose);
+        popup.level = level;
+        popup.title.text = string.Format(Localization.Get("LevelN"), CampaignLevelIndex.GetLevelNumber(level));
+        popup.text.text = level.GetShortTargetText();
+        NGUITools.SetActive(popup.playButton, play);
+    }
+
+    public void Play()
+    {
+        Close();
+        ScenesLogic.LoadLevel(level);
+    }
+}

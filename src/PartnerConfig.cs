@@ -1,0 +1,7 @@
+/// <summary>
+/// The settings of the partner (store platform) the game runs for.
+/// </summary>
+public class PartnerConfig
+{
+    public PartnerKind partner;
+}

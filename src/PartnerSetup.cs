@@ -1,0 +1,14 @@
+/// <summary>
+/// The partner (store platform) the game runs for: the Play Store unless switched.
+/// </summary>
+public static class PartnerSetup
+{
+    public static PartnerKind partner = PartnerKind.PlaystoreAndroid;
+    public static PartnerConfig currentPartnerConfig = new PartnerConfig { partner = partner };
+
+    public static void SetPartner(PartnerKind kind)
+    {
+        partner = kind;
+        currentPartnerConfig = new PartnerConfig { partner = kind };
+    }
+}

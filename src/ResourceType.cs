@@ -1,0 +1,1 @@
+public enum ResourceType { Star, Gold, Ruby, Friends }

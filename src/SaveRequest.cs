@@ -1,0 +1,11 @@
+/// <summary>
+/// Stores the save text on the server with the level scores it holds.
+/// </summary>
+public class SaveRequest : ServerRequest
+{
+    public string save;
+    public string hash;
+    public LevelsStatus levels;
+
+    public SaveRequest() : base("save") { }
+}

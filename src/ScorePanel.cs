@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's score.
+/// </summary>
+public class ScorePanel : MonoBehaviour
+{
+    public UILabel score;
+
+    public void Sync()
+    {
+        SetScore(score, (int)The.gameLogic.score, "{0}");
+    }
+
+    public static void SetScore(UILabel label, int score, string format)
+    {
+        label.text = string.Format(format, score);
+    }
+}

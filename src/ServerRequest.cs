@@ -1,0 +1,14 @@
+/// <summary>
+/// A lobby request: the action and the player (this device); subclasses add their fields. Server
+/// posts it as JSON.
+/// </summary>
+public class ServerRequest
+{
+    public string action;
+    public string user = GlobalSetup.deviceID;
+
+    public ServerRequest(string action)
+    {
+        this.action = action;
+    }
+}

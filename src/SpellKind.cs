@@ -1,0 +1,1 @@
+public enum SpellKind { None, TimeFreeze, AddMoves, AddTime, Killer, MeshMaster, AirBalloon, Key, Rocket, CrossRocket }

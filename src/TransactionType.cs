@@ -1,0 +1,1 @@
+public enum TransactionType { ConvertRubies, ConvertRubiesWithBonus, PurchaseStars, Bonus, PurchaseBooster, PurchaseRubies }

@@ -1,0 +1,1 @@
+public enum UnlockState { Locked, Unlocked, RequirementsNotMet }

@@ -1,0 +1,1 @@
+public enum WealthType { RUBIES, NO_ADS, PREMIUM_ACCOUNT }

@@ -1,0 +1,1 @@
+public enum WinCondition { None, Scores, DestroyTargetItems, DestroyAllJelly, DestroyAllChocolate, DestroyAllMovingJelly, CollectTargetItems, ShowTargetItems }

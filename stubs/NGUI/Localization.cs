@@ -1,0 +1,26 @@
+// Replacement for NGUI's Localization (NGUI UI library): English texts by key from the `Localization` text resource ("KEY,Text" lines).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Localization
+{
+    static Dictionary<string, string> texts;
+
+    // The text for key; a missing key gives the key back.
+    public static string Get(string key)
+    {
+        if (texts == null)
+        {
+            texts = new Dictionary<string, string>();
+            var asset = Resources.Load("Localization") as TextAsset;
+            if (asset != null)
+                foreach (var line in asset.text.Split('\n'))
+                {
+                    int i = line.IndexOf(',');
+                    if (i > 0) texts[line.Substring(0, i)] = line.Substring(i + 1).TrimEnd('\r').Replace("\\n", "\n");
+                }
+        }
+        string text;
+        return texts.TryGetValue(key, out text) ? text : key;
+    }
+}

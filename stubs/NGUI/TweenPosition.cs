@@ -1,0 +1,19 @@
+// Replacement for NGUI's TweenPosition (NGUI UI library): tweens the local position.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+
+    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+
+    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        var t = Begin<TweenPosition>(go, duration);
+        t.from = t.value;
+        t.to = pos;
+        return t;
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine.WWW (Unity engine): real HTTP (GET, or POST of a urlencoded WWWForm) through HttpClient; GAME_HOSTS ("name[:port]=addr:port;...") redirects hosts.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : IEngineWait
+    {
+        static readonly HttpClient client = new HttpClient();
+        volatile bool done;
+        byte[] data;
+        readonly string url;
+        public string error { get; private set; }
+        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public bool isDone => done;
+        bool IEngineWait.keepWaiting => !done;
+        public byte[] bytes => done && data != null ? data : new byte[0];
+        public string text => Encoding.UTF8.GetString(bytes);
+
+        public WWW(string url) : this(url, null) { }
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            var postData = form?.data;
+            Task.Run(() => Send(postData));
+        }
+
+        async Task Send(byte[] postData)
+        {
+            try
+            {
+                var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, MapHost(url));
+                if (postData != null)
+                {
+                    req.Content = new ByteArrayContent(postData);
+                    req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                }
+                using (var resp = await client.SendAsync(req))
+                {
+                    data = await resp.Content.ReadAsByteArrayAsync();
+                    var status = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                    responseHeaders["STATUS"] = "HTTP/" + resp.Version + " " + status;
+                    foreach (var h in resp.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
+                    foreach (var h in resp.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
+                    if (!resp.IsSuccessStatusCode) error = status;
+                }
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            done = true;
+        }
+
+        static Uri MapHost(string url)
+        {
+            var b = new UriBuilder(url);
+            string host = b.Host, to = null;
+            foreach (var entry in (Environment.GetEnvironmentVariable("GAME_HOSTS") ?? "").Split(';'))
+            {
+                var kv = entry.Split('=');
+                if (kv.Length == 2 && (kv[0] == host + ":" + b.Port || kv[0] == host && to == null)) to = kv[1];
+            }
+            if (to == null) return b.Uri;
+            var t = new Uri("http://" + to);
+            b.Host = t.Host;
+            b.Port = t.Port;
+            return b.Uri;
+        }
+
+        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
+        public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);
+    }
+}
