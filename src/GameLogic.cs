@@ -401,6 +401,7 @@ public class GameLogic : MonoBehaviour
     public void OnDestroyCandy(CandyObject candy)
     {
         candies.Remove(candy);
+        candy.name = "-" + candy.name;
         hint.Remove(candy);
         if (The.level.WinCondition == WinCondition.DestroyTargetItems)
         {
@@ -563,7 +564,7 @@ public class GameLogic : MonoBehaviour
     {
         candy.Selected = true;
         path.Add(candy);
-        SoundFxManager.instance.PlayLineBurn(path.Count - 1);
+        SoundFxManager.instance.PlayLineBurn(System.Math.Min(path.Count, SoundFxManager.instance.lineBurn.Count) - 1);
     }
 
     /// <summary>

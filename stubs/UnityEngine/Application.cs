@@ -42,7 +42,6 @@ namespace UnityEngine
             var (name, prefab) = EngineLoop.scenes[index];
             loadedLevel = index;
             loadedLevelName = name;
-            Time.levelLoadTime = Time.time;
             GameObject template = Resources.Load<GameObject>(prefab);
             if (template) ((GameObject)Cloner.Clone(template, null, null, template.name)).scene = true;
             else Debug.LogError("Scene prefab '" + prefab + "' not found.");

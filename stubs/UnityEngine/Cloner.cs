@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) return original;
+            if (src == null) return original.Copy();
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
             GameObject copy = CopyTree(src, null, map, pairs);
@@ -30,7 +30,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject s, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs)
         {
-            var g = new GameObject(s.name, false) { activeOwn = s.activeOwn, tag = s.tag, layer = s.layer };
+            var g = new GameObject(s.name, false) { activeOwn = s.activeOwn };
             map[s] = g;
             map[s.transform] = g.transform;
             g.transform.SetParent(parent, false);

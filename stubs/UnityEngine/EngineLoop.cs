@@ -52,6 +52,7 @@ namespace UnityEngine
                 if (i.due <= Time.time && invokes.Remove(i) && i.owner) i.owner.Call(i.name);
             foreach (Coroutine c in coroutines.ToArray()) if (!c.done && Ready(c)) Resume(c);
             Broadcast("LateUpdate");
+            GUILayout.BeginFrame();
             Broadcast("OnGUI");
             for (int round = 0; round < 10; round++)
             {

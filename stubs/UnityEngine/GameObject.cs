@@ -11,8 +11,6 @@ namespace UnityEngine
         internal bool live, keepOnLoad, dying, scene;
         internal bool activeOwn = true;
         public Transform transform { get; }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
@@ -86,6 +84,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!running) return;
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) received |= mb.Call(methodName, value);
@@ -95,6 +94,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
+            if (!name.Contains('/')) return EngineLoop.objects.Find(o => o.name == name && o.activeInHierarchy && !o.destroyed);
             string[] parts = name.TrimStart('/').Split('/');
             foreach (GameObject root in EngineLoop.Roots)
             {

@@ -9,7 +9,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => id;
 
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
         public static bool operator ==(Object a, Object b) { bool an = !a, bn = !b; return an || bn ? an && bn : ReferenceEquals(a, b); }
@@ -19,6 +18,7 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         internal virtual void DestroyNow() => destroyed = true;
+        internal Object Copy() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (Destroyable(obj)) EngineLoop.ScheduleDestroy(obj, t); }
@@ -29,7 +29,6 @@ namespace UnityEngine
             Debug.LogError("Destroying assets is not permitted to avoid data loss.");
             return false;
         }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             // A scene is one prefab: an object inside it is kept as the scene-level object holding it, made a root.

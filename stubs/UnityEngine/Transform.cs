@@ -77,6 +77,5 @@ namespace UnityEngine
             parentT.children.Insert(System.Math.Clamp(index, 0, parentT.children.Count), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
     }
 }
