@@ -38,6 +38,7 @@ public class CampaignConfig {
 		foreach (var part in Regex.Split(text, "^---\r?$", RegexOptions.Multiline)) {
 			if (part.Trim().Length == 0) continue;
 			var go = new GameObject("Level" + Campaign + (levels.Count + 1));
+			go.SetActive(false);
 			Object.DontDestroyOnLoad(go);
 			var level = go.AddComponent<LevelConfig>();
 			LevelConfig.Deserialize(part, level);

@@ -72,14 +72,19 @@ public class GameLogic : MonoBehaviour
 
     void OnDestroy()
     {
-        // The level's targets count down in play; they get their start values back.
+        ResetTargets();
+        if (The.gameLogic == this) { The.gameLogic = null; }
+    }
+
+    /// <summary>
+    /// The level's targets count down in play (the HUD shows them); they get their start values back
+    /// when the level ends.
+    /// </summary>
+    void ResetTargets()
+    {
         for (var i = 0; i < startCounts.Count; i++)
         {
             The.level.TargetCandies[i].Count = startCounts[i];
-        }
-        if (The.gameLogic == this)
-        {
-            The.gameLogic = null;
         }
     }
 
@@ -113,10 +118,7 @@ public class GameLogic : MonoBehaviour
                 if (cells[x, y].IsVisible())
                 {
                     cells[x, y].generator = above == null;
-                    if (above != null)
-                    {
-                        above.Down = cells[x, y];
-                    }
+                    if (above != null) { above.Down = cells[x, y]; }
                     above = cells[x, y];
                 }
             }
@@ -137,28 +139,16 @@ public class GameLogic : MonoBehaviour
 
     void Update()
     {
-        if (ended)
-        {
-            return;
-        }
-        if (freezeTime > 0)
-        {
-            freezeTime -= Time.deltaTime;
-        }
-        else if (The.level.IsTimeLimit)
-        {
-            passedTime += Time.deltaTime;
-        }
+        if (ended) { return; }
+        if (freezeTime > 0) { freezeTime -= Time.deltaTime; }
+        else if (The.level.IsTimeLimit) { passedTime += Time.deltaTime; }
         if (scheduled.Count > 0 && IsUnlocked())
         {
             var activate = scheduled.ToArray();
             scheduled.Clear();
             foreach (var candy in activate)
             {
-                if (candy != null && !candy.killed)
-                {
-                    candy.Activate(1, BurnKind.Splash, 0, 0);
-                }
+                if (candy != null && !candy.killed) { candy.Activate(1, BurnKind.Splash, 0, 0); }
             }
         }
         var moved = IsUnlocked() && fallLocks == 0 && Fall();
@@ -170,26 +160,14 @@ public class GameLogic : MonoBehaviour
             hintTimer = 0;
             return;
         }
-        if (IsGoalReached())
-        {
-            Win();
-        }
-        else if (IsMovesOut())
-        {
-            Lose(LostCondition.MovesOut, null);
-        }
-        else if (IsTimeOut())
-        {
-            Lose(LostCondition.TimeOut, null);
-        }
+        if (IsGoalReached()) { Win(); }
+        else if (IsMovesOut()) { Lose(LostCondition.MovesOut, null); }
+        else if (IsTimeOut()) { Lose(LostCondition.TimeOut, null); }
         else if (!candies.Exists(c => c.Cell != null && c.CanBeActivated()) && (loseTimer += Time.deltaTime) > NoMovesDelay)
         {
             Lose(LostCondition.NoPossibleMoves, null);
         }
-        else if ((hintTimer += Time.deltaTime) > HintDelay && hint.Count == 0)
-        {
-            ShowHint();
-        }
+        else if ((hintTimer += Time.deltaTime) > HintDelay && hint.Count == 0) { ShowHint(); }
     }
 
     /// <summary>
@@ -204,22 +182,10 @@ public class GameLogic : MonoBehaviour
             for (var x = 0; x < cells.GetLength(0); x++)
             {
                 var candy = cells[x, y].candy;
-                if (candy == null || !candy.Ready)
-                {
-                    continue;
-                }
-                if (candy.CanFallDown())
-                {
-                    candy.CheckFallDown();
-                }
-                else if (candy.CanMoveLeft(true))
-                {
-                    candy.MoveLeft();
-                }
-                else
-                {
-                    continue;
-                }
+                if (candy == null || !candy.Ready) { continue; }
+                if (candy.CanFallDown()) { candy.CheckFallDown(); }
+                else if (candy.CanMoveLeft(true)) { candy.MoveLeft(); }
+                else { continue; }
                 Rename(candy);
                 moved = true;
             }
@@ -234,17 +200,14 @@ public class GameLogic : MonoBehaviour
                     var item = queue.Dequeue();
                     Spawn(cell, item.ItemKind, item.Color, true);
                 }
-                else
-                {
-                    Spawn(cell, ItemKind.Normal, ColorKind.Random, true);
-                }
+                else { Spawn(cell, ItemKind.Normal, ColorKind.Random, true); }
                 moved = true;
             }
         }
         return moved;
     }
 
-    CandyObject Spawn(Cell cell, ItemKind kind, ColorKind color, bool fromAbove)
+    void Spawn(Cell cell, ItemKind kind, ColorKind color, bool fromAbove)
     {
         var candy = NGUITools.AddChild(Board.gameObject, GamePrefabs.instance.GetPiece(kind).gameObject).GetComponent<CandyObject>();
         candy.transform.localPosition = cell.localPosition + (fromAbove ? Vector3.up : Vector3.zero);
@@ -252,44 +215,19 @@ public class GameLogic : MonoBehaviour
         {
             color = (ColorKind)Random.Range(1, The.level.colors + 1);
         }
-        if (candy is ColorCandy)
-        {
-            ((ColorCandy)candy).ManualStart(cell, color);
-        }
-        else if (candy is HarvestCandy)
-        {
-            ((HarvestCandy)candy).ManualStart(cell, color);
-        }
-        else if (candy is Balloon)
-        {
-            ((Balloon)candy).ManualStart(cell, color);
-        }
-        else if (candy is Obstacle)
-        {
-            ((Obstacle)candy).ManualStart(cell, color);
-        }
-        else if (candy is StaticObstacle)
-        {
-            ((StaticObstacle)candy).ManualStart(cell, color);
-        }
-        else
-        {
-            candy.ManualStart(cell);
-        }
-        if (kind == ItemKind.NormalX2)
-        {
-            candy.AddX2();
-        }
-        return candy;
+        if (candy is ColorCandy) { ((ColorCandy)candy).ManualStart(cell, color); }
+        else if (candy is HarvestCandy) { ((HarvestCandy)candy).ManualStart(cell, color); }
+        else if (candy is Balloon) { ((Balloon)candy).ManualStart(cell, color); }
+        else if (candy is Obstacle) { ((Obstacle)candy).ManualStart(cell, color); }
+        else if (candy is StaticObstacle) { ((StaticObstacle)candy).ManualStart(cell, color); }
+        else { candy.ManualStart(cell); }
+        if (kind == ItemKind.NormalX2) { candy.AddX2(); }
     }
 
     /// <summary>
     /// Keeps the "CxR" start of a piece's name on the cell it is in now.
     /// </summary>
-    static void Rename(CandyObject candy)
-    {
-        candy.name = candy.Cell + candy.name.Substring(candy.name.IndexOf(' '));
-    }
+    static void Rename(CandyObject candy) { candy.name = candy.Cell + candy.name.Substring(candy.name.IndexOf(' ')); }
 
     internal void CountLayers()
     {
@@ -297,31 +235,16 @@ public class GameLogic : MonoBehaviour
         foreach (var cell in cells)
         {
             var kind = cell.cellConfig.cellKind;
-            if (!cell.IsVisible() || kind == CellKind.Normal)
-            {
-                continue;
-            }
-            if (kind == CellKind.Chocolate)
-            {
-                TotalNoOfChocolate++;
-            }
-            else if (kind == CellKind.MovingJelly)
-            {
-                totalNoOfMovingJellies++;
-            }
-            else
-            {
-                totalNoOfJellies++;
-            }
+            if (!cell.IsVisible() || kind == CellKind.Normal) { continue; }
+            if (kind == CellKind.Chocolate) { TotalNoOfChocolate++; }
+            else if (kind == CellKind.MovingJelly) { totalNoOfMovingJellies++; }
+            else { totalNoOfJellies++; }
         }
     }
 
     public Cell GetCell(int x, int y)
     {
-        if (x < 0 || y < 0 || x >= cells.GetLength(0) || y >= cells.GetLength(1))
-        {
-            return null;
-        }
+        if (x < 0 || y < 0 || x >= cells.GetLength(0) || y >= cells.GetLength(1)) { return null; }
         return cells[x, y];
     }
 
@@ -331,71 +254,26 @@ public class GameLogic : MonoBehaviour
         return cell == null ? null : cell.Down;
     }
 
-    public List<CandyObject> GetVisibleCandies()
-    {
-        return candies.FindAll(c => c.Cell != null && c.Cell.IsVisible());
-    }
-
-    public long GetLeaderboardScores()
-    {
-        return (int)score;
-    }
-
-    public void Lock()
-    {
-        locks++;
-    }
-
-    public void Unlock()
-    {
-        locks--;
-    }
-
-    public void LockFall()
-    {
-        fallLocks++;
-    }
-
-    public void UnlockFall()
-    {
-        fallLocks--;
-    }
-
-    public void BlockInput()
-    {
-        inputLocks++;
-    }
-
-    public void UnblockInput()
-    {
-        inputLocks--;
-    }
-
-    public bool IsUnlocked()
-    {
-        return locks == 0;
-    }
+    public List<CandyObject> GetVisibleCandies() { return candies.FindAll(c => c.Cell != null && c.Cell.IsVisible()); }
+    public long GetLeaderboardScores() { return (int)score; }
+    public void Lock() { locks++; }
+    public void Unlock() { locks--; }
+    public void LockFall() { fallLocks++; }
+    public void UnlockFall() { fallLocks--; }
+    public void BlockInput() { inputLocks++; }
+    public void UnblockInput() { inputLocks--; }
+    public bool IsUnlocked() { return locks == 0; }
 
     /// <summary>
     /// True while the board is settled: nothing locked, falling, scheduled or moving.
     /// </summary>
-    public bool IsReady()
-    {
-        return ready;
-    }
-
-    public void ResetLoseTimer()
-    {
-        loseTimer = 0;
-    }
+    public bool IsReady() { return ready; }
+    public void ResetLoseTimer() { loseTimer = 0; }
 
     public void OnCreateCandy(CandyObject candy)
     {
         candies.Add(candy);
-        if (built && The.level.WinCondition == WinCondition.ShowTargetItems)
-        {
-            CountDown(candy);
-        }
+        if (built && The.level.WinCondition == WinCondition.ShowTargetItems) { CountDown(candy); }
     }
 
     public void OnDestroyCandy(CandyObject candy)
@@ -403,36 +281,24 @@ public class GameLogic : MonoBehaviour
         candies.Remove(candy);
         candy.name = "-" + candy.name;
         hint.Remove(candy);
-        if (The.level.WinCondition == WinCondition.DestroyTargetItems)
-        {
-            CountDown(candy);
-        }
+        if (The.level.WinCondition == WinCondition.DestroyTargetItems) { CountDown(candy); }
     }
 
     public void OnHarvestCollected(CandyObject candy)
     {
         SoundUtils.PlaySound(SoundFxManager.instance.HarvestCollected);
-        if (The.level.WinCondition == WinCondition.CollectTargetItems)
-        {
-            CountDown(candy);
-        }
+        if (The.level.WinCondition == WinCondition.CollectTargetItems) { CountDown(candy); }
     }
 
     void CountDown(CandyObject candy)
     {
         var target = The.level.TargetCandies.Find(t => t.Count > 0 && candy.Fit(t));
-        if (target != null)
-        {
-            target.Count--;
-        }
+        if (target != null) { target.Count--; }
     }
 
     public void AddScoreNoMult(int points, GameObject from, ColorKind color)
     {
-        if (points <= 0)
-        {
-            return;
-        }
+        if (points <= 0) { return; }
         score = (pint)((int)score + points);
         var text = NGUITools.AddChild(GameGuiJelly.instance.gameObject, GamePrefabs.instance.textAnimation.gameObject).GetComponent<TextAnimation>();
         text.SetPosition(from.transform.position);
@@ -445,10 +311,7 @@ public class GameLogic : MonoBehaviour
     /// <summary>
     /// A burned piece sends stars to the booster bar; each star charges the refill booster.
     /// </summary>
-    public void AddToBurned(Cell cell)
-    {
-        GameGuiJelly.AnimateStar(1, cell.candy, AddStar);
-    }
+    public void AddToBurned(Cell cell) { GameGuiJelly.AnimateStar(1, cell.candy, AddStar); }
 
     void AddStar()
     {
@@ -469,37 +332,21 @@ public class GameLogic : MonoBehaviour
             if (cell != null)
             {
                 cell.content.OnNeighbourKilled();
-                if (cell.candy != null)
-                {
-                    cell.candy.OnNeighbourKilled();
-                }
+                if (cell.candy != null) { cell.candy.OnNeighbourKilled(); }
             }
         }
     }
 
-    public void ScheduleActivation(CandyObject candy)
-    {
-        scheduled.Add(candy);
-    }
+    public void ScheduleActivation(CandyObject candy) { scheduled.Add(candy); }
 
     public void ScheduleGenerator(int column, ItemCount item)
     {
-        if (!generated.ContainsKey(column))
-        {
-            generated[column] = new Queue<ItemCount>();
-        }
+        if (!generated.ContainsKey(column)) { generated[column] = new Queue<ItemCount>(); }
         generated[column].Enqueue(item);
     }
 
-    bool IsMovesOut()
-    {
-        return The.level.IsMoveLimit && passedMoves >= MoveLimit;
-    }
-
-    bool IsTimeOut()
-    {
-        return The.level.IsTimeLimit && passedTime >= TimeLimit;
-    }
+    bool IsMovesOut() { return The.level.IsMoveLimit && passedMoves >= MoveLimit; }
+    bool IsTimeOut() { return The.level.IsTimeLimit && passedTime >= TimeLimit; }
 
     bool IsGoalReached()
     {
@@ -518,22 +365,13 @@ public class GameLogic : MonoBehaviour
         }
     }
 
-    bool CanTouch()
-    {
-        return !ended && inputLocks == 0 && !IsMovesOut() && !IsTimeOut();
-    }
+    bool CanTouch() { return !ended && inputLocks == 0 && !IsMovesOut() && !IsTimeOut(); }
 
     internal void OnTouchDown(CandyObject candy)
     {
         StopHint();
-        if (!CanTouch() || candy.Cell == null)
-        {
-            return;
-        }
-        if (pendingSpell != SpellKind.None)
-        {
-            CastOn(candy);
-        }
+        if (!CanTouch() || candy.Cell == null) { return; }
+        if (pendingSpell != SpellKind.None) { CastOn(candy); }
         else if (candy.CanBeActivated() && candy.IsUnlockedAndReadyOnProgress())
         {
             path.Clear();
@@ -543,10 +381,7 @@ public class GameLogic : MonoBehaviour
 
     internal void OnTouchOver(CandyObject candy)
     {
-        if (path.Count == 0 || candy.Cell == null)
-        {
-            return;
-        }
+        if (path.Count == 0 || candy.Cell == null) { return; }
         var last = path[path.Count - 1];
         if (path.Count > 1 && candy == path[path.Count - 2])
         {
@@ -574,10 +409,7 @@ public class GameLogic : MonoBehaviour
     {
         var burn = path.FindAll(c => c.Cell != null && !c.killed);
         path.Clear();
-        if (burn.Count == 0)
-        {
-            return;
-        }
+        if (burn.Count == 0) { return; }
         var x2count = 0;
         foreach (var candy in burn)
         {
@@ -604,10 +436,7 @@ public class GameLogic : MonoBehaviour
         var best = 0;
         foreach (var candy in candies)
         {
-            if (candy.Cell == null || !candy.CanBeActivated())
-            {
-                continue;
-            }
+            if (candy.Cell == null || !candy.CanBeActivated()) { continue; }
             var group = new List<CandyObject> { candy };
             var value = 0;
             for (var i = 0; i < group.Count; i++)
@@ -671,10 +500,7 @@ public class GameLogic : MonoBehaviour
                 break;
             case SpellKind.AirBalloon:
                 var colored = candies.FindAll(c => c.Cell != null && c is ColorCandy);
-                if (colored.Count > 0)
-                {
-                    Balloon.ActivateCandiesWithColor(colored[Random.Range(0, colored.Count)].GetColor());
-                }
+                if (colored.Count > 0) { Balloon.ActivateCandiesWithColor(colored[Random.Range(0, colored.Count)].GetColor()); }
                 break;
             case SpellKind.Key:
                 Key.UnlockAllLocks();
@@ -701,15 +527,9 @@ public class GameLogic : MonoBehaviour
     void CastOn(CandyObject candy)
     {
         var spell = pendingSpell;
-        if (spell == SpellKind.Killer && !candy.CanBeKilledWithKiller())
-        {
-            return;
-        }
+        if (spell == SpellKind.Killer && !candy.CanBeKilledWithKiller()) { return; }
         UnCastBooster();
-        if (spell == SpellKind.Killer)
-        {
-            candy.Kill(true);
-        }
+        if (spell == SpellKind.Killer) { candy.Kill(true); }
         else
         {
             var rocket = NGUITools.AddChild(Board.gameObject, GamePrefabs.instance.rocket.gameObject);
@@ -750,21 +570,17 @@ public class GameLogic : MonoBehaviour
     void Win()
     {
         ended = true;
+        ResetTargets();
         SoundUtils.PlaySound(SoundFxManager.instance.WinGame);
-        if (The.level.Campaign != Campaign.None)
-        {
-            ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score);
-        }
+        if (The.level.Campaign != Campaign.None) { ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score); }
         ScenesLogic.NextLevel();
     }
 
     public void Lose(LostCondition reason, CandyObject cause)
     {
-        if (ended)
-        {
-            return;
-        }
+        if (ended) { return; }
         ended = true;
+        ResetTargets();
         Debug.Log("Level lost: " + reason);
         SoundUtils.PlaySound(SoundFxManager.instance.LoseGame);
         if (The.level.Campaign != Campaign.None)
@@ -778,18 +594,11 @@ public class GameLogic : MonoBehaviour
     /// <summary>
     /// The HUD's quit button.
     /// </summary>
-    public void Quit()
-    {
-        QuitMissionPopup.ShowPopup(The.level);
-    }
-
-    public static string GetSprite(ItemKind item, ColorKind color)
-    {
-        return item + (color == ColorKind.Random ? "" : color.ToString());
-    }
-
-    public static string GetSpriteCell(CellKind cellKind, ColorKind color)
-    {
-        return cellKind + (color == ColorKind.Random ? "" : color.ToString());
-    }
+    public void Quit() { QuitMissionPopup.ShowPopup(The.level); }
+    /// <summary>
+    /// Sprite names: the kind, then the colour unless it is Random, e.g. "NormalRed1", "Bomb".
+    /// </summary>
+    public static string GetSprite(ItemKind item, ColorKind color) { return SpriteName(item, color); }
+    public static string GetSpriteCell(CellKind cellKind, ColorKind color) { return SpriteName(cellKind, color); }
+    static string SpriteName(object kind, ColorKind color) { return kind + (color == ColorKind.Random ? "" : color.ToString()); }
 }

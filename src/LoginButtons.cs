@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Sign-in buttons: each signs in with its partner; a sync shows the ones still possible and runs callback.
+/// Sign-in buttons: each signs in with its partner; a sync (after a sign-in) shows the ones still possible and runs callback.
 /// </summary>
 public class LoginButtons : MonoBehaviour
 {
@@ -26,19 +26,13 @@ public class LoginButtons : MonoBehaviour
     {
         if (facebookLoginButton != null)
         {
-            UIEventListener.Get(facebookLoginButton).onClick = go => Login(PartnerKind.Facebook);
+            UIEventListener.Get(facebookLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.Facebook);
         }
         if (googleLoginButton != null)
         {
-            UIEventListener.Get(googleLoginButton).onClick = go => Login(PartnerKind.GooglePlus);
+            UIEventListener.Get(googleLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.GooglePlus);
         }
         Sync();
-    }
-
-    void Login(PartnerKind partner)
-    {
-        Integration.SwitchPaymentSystem(partner);
-        SyncAllLoginButtons();
     }
 
     void Sync()

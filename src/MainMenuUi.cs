@@ -20,6 +20,10 @@ public class MainMenuUi : MonoBehaviour
     void Start()
     {
         HideProgress();
+        // The menu is the campaign's start; the game's hooks log the services coming up.
+        if (The.gameKind == GameKind.Dev) The.gameKind = GameKind.Campaign;
+        IntegrationCallbacks.OnPaymentSystemInit = () => Debug.Log("Payment service ready: " + The.paymentService.GetType());
+        IntegrationCallbacks.OnProgressReady = () => Debug.Log("Saves ready: " + The.progress.GetDescription());
         Integration.Init();
     }
 

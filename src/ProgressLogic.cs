@@ -17,8 +17,7 @@ public static class ProgressLogic
   /// </summary>
   static Dictionary<Campaign, int> StarsBought = new Dictionary<Campaign, int>();
   /// <summary>
-  /// Gold starts with only Campaign.None, so AddGold throws for any other unlocked campaign unless
-  /// that key is added first.
+  /// Gold starts with only Campaign.None; AddGold adds the key of another unlocked campaign.
   /// </summary>
   static Dictionary<Campaign, int> Gold = new Dictionary<Campaign, int>()
     {
@@ -577,7 +576,8 @@ public static class ProgressLogic
 
   public static void AddGold(int amount)
   {
-    Gold[GetMaxUnlockedCampaign()] += amount;
+    var campaign = GetMaxUnlockedCampaign();
+    Gold[campaign] = Gold.GetValueOrDefault(campaign) + amount;
     GuiBase.UpdateResourceListeners(ResourceType.Gold, "Add gold!");
   }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW (Unity engine): real HTTP (GET, or POST of a urlencoded WWWForm) through HttpClient; GAME_HOSTS ("name[:port]=addr:port;...") redirects hosts.
+// Stand-in for UnityEngine.WWW (Unity engine): real HTTP, answered within the frame that first asks for it, (GET, or POST of a urlencoded WWWForm) through HttpClient; GAME_HOSTS ("name[:port]=addr:port;...") redirects hosts.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -16,9 +16,11 @@ namespace UnityEngine
         readonly string url;
         public string error { get; private set; }
         public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public bool isDone => done;
-        bool IEngineWait.keepWaiting => !done;
-        public byte[] bytes => done && data != null ? data : new byte[0];
+        readonly Task task;
+        // The answer is awaited (10 s at most) when first looked at, so runs don't depend on the wall clock.
+        public bool isDone => task.Wait(10000) && done;
+        bool IEngineWait.keepWaiting => !isDone;
+        public byte[] bytes => isDone && data != null ? data : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
 
         public WWW(string url) : this(url, null) { }
@@ -26,7 +28,7 @@ namespace UnityEngine
         {
             this.url = url;
             var postData = form?.data;
-            Task.Run(() => Send(postData));
+            task = Task.Run(() => Send(postData));
         }
 
         async Task Send(byte[] postData)
