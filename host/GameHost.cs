@@ -12,6 +12,7 @@ public class GameHost
 {
     const float FrameTime = 1f / 30f;
     GameServer.LocalServer server;
+    public GameServer.LocalServer Server => server;
 
     public void Start(string prefsFile)
     {

@@ -130,6 +130,8 @@ public class GameLogic : MonoBehaviour
                 Spawn(cell, cell.cellConfig.startItem, cell.cellConfig.startColor, false);
             }
         }
+        GamePrefabs.instance.corners.FillCorners(columns, rows, (x, y) => GetCell(x, y) != null && GetCell(x, y).IsVisible(),
+            (x, y, corner) => NGUITools.AddChild(Board.gameObject, corner).transform.localPosition = new Vector3(x - columns / 2f, rows / 2f - y));
         built = true;
         CountLayers();
         GameGuiJelly.instance.SetWinCondition(level.WinCondition);
@@ -171,25 +173,13 @@ public class GameLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// One step of falling: each settled piece that can falls one cell (or slides left under a
-    /// blocked column), and each empty top cell gets a new piece, scheduled items first.
+    /// One step of falling: each empty top cell gets a new piece (scheduled items first), so a
+    /// column about to refill takes no piece sliding in; then each settled piece that can falls one
+    /// cell (or slides left under a blocked column).
     /// </summary>
     bool Fall()
     {
         var moved = false;
-        for (var y = cells.GetLength(1) - 1; y >= 0; y--)
-        {
-            for (var x = 0; x < cells.GetLength(0); x++)
-            {
-                var candy = cells[x, y].candy;
-                if (candy == null || !candy.Ready) { continue; }
-                if (candy.CanFallDown()) { candy.CheckFallDown(); }
-                else if (candy.CanMoveLeft(true)) { candy.MoveLeft(); }
-                else { continue; }
-                Rename(candy);
-                moved = true;
-            }
-        }
         foreach (var cell in cells)
         {
             if (cell.generator && cell.candy == null && cell.CanMove())
@@ -201,6 +191,19 @@ public class GameLogic : MonoBehaviour
                     Spawn(cell, item.ItemKind, item.Color, true);
                 }
                 else { Spawn(cell, ItemKind.Normal, ColorKind.Random, true); }
+                moved = true;
+            }
+        }
+        for (var y = cells.GetLength(1) - 1; y >= 0; y--)
+        {
+            for (var x = 0; x < cells.GetLength(0); x++)
+            {
+                var candy = cells[x, y].candy;
+                if (candy == null || !candy.Ready) { continue; }
+                if (candy.CanFallDown()) { candy.CheckFallDown(); }
+                else if (candy.CanMoveLeft(true)) { candy.MoveLeft(); }
+                else { continue; }
+                Rename(candy);
                 moved = true;
             }
         }
@@ -572,7 +575,15 @@ public class GameLogic : MonoBehaviour
         ended = true;
         ResetTargets();
         SoundUtils.PlaySound(SoundFxManager.instance.WinGame);
-        if (The.level.Campaign != Campaign.None) { ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score); }
+        if (The.level.Campaign != Campaign.None)
+        {
+            ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score);
+            if (Integration.EnabledLeaderboards())
+            {
+                LeaderboardAchievementService.PublishScore(The.level.Campaign.ToString(), The.level.Index, ProgressLogic.GetLeaderboardScore());
+                if (ProgressLogic.IsCampaignCompleted(The.level.Campaign)) { Integration.ReportCampaignCompleted(The.level.Campaign); }
+            }
+        }
         ScenesLogic.NextLevel();
     }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The prefabs the board spawns: one per piece kind, the cell, cage, particles, texts and rocket.
+/// The prefabs the board spawns: one per piece kind, the cell, cage, particles, texts, rocket and the board's corners.
 /// </summary>
 public class GamePrefabs : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class GamePrefabs : MonoBehaviour
     public UISprite cell;
     public TextAnimation textAnimation;
     public Rocket rocket;
+    public Corners corners;
 
     void Awake()
     {

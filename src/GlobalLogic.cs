@@ -1,30 +1,22 @@
-using System;
-using UnityEngine;
-
 /// <summary>
 /// Game rules across screens: the bonuses shown after sign-in and the player's boosters (kept in
 /// the save, The.progress.boosters; a booster never counted starts from SpellSetup).
 /// </summary>
 public static class GlobalLogic
 {
-    const string VipBonusId = "vipBonusRubies";
-
     /// <summary>
-    /// Grants the bonuses due (registration, the daily one, a premium account's once a day, those the
-    /// ping brought) and shows the rubies got in one popup.
+    /// Grants the bonuses due (registration, the daily one, a premium account's, those the ping
+    /// brought) and shows the rubies got in one popup.
     /// </summary>
     public static void ShowGiftsAndBonusesPopup()
     {
         int before = Wealth.Get(WealthType.RUBIES);
         BonusSetup.GrantRegistrationBonusIfAvailable();
         BonusSetup.GrantChainedBonusIfAvailable();
-        var history = BonusSetupAbstract.GetBonusHistory();
-        var vip = history.GetHistory(VipBonusId);
-        if (GlobalSetup.IsVipEnabled() && Wealth.IsPremiumAccount() && (vip == null || vip.lastUsed.Date != DateTime.UtcNow.Date)) {
+        if (GlobalSetup.IsVipEnabled() && Wealth.IsPremiumAccount()) {
             BonusSetup.ProcessAndGetPremiumBonuses();
-            history.AddHistory(VipBonusId, new BonusHistory(DateTime.UtcNow, 0));
-            BonusSetupAbstract.SetHistoryInPrefs(history);
         }
+        var history = BonusSetupAbstract.GetBonusHistory();
         foreach (var bonus in Auth.loginData.bonuses) {
             bonus.Process(history);
         }

@@ -2,13 +2,14 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A level's number and goal; with play on, its Play button loads the level.
+/// A level's number, goal and map; with play on, its Play button loads the level.
 /// </summary>
 public class MissionPopup : IngamePopup
 {
     public UILabel title;
     public UILabel text;
     public GameObject playButton;
+    public Minimap minimap;
     LevelConfig level;
 
     public static void ShowPopup(LevelConfig level, Action onClose, bool play = false)
@@ -17,6 +18,7 @@ public class MissionPopup : IngamePopup
         popup.level = level;
         popup.title.text = string.Format(Localization.Get("LevelN"), CampaignLevelIndex.GetLevelNumber(level));
         popup.text.text = level.GetShortTargetText();
+        popup.minimap.SetLevelConfig(level);
         NGUITools.SetActive(popup.playButton, play);
     }
 

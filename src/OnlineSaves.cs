@@ -26,7 +26,8 @@ public class OnlineSaves : MonoBehaviour
 
     IEnumerator LoadCoroutine()
     {
-        var local = Saves.LoadSave(false);
+        // The progress in memory (e.g. the legacy merge's) is the newest local one.
+        var local = The.progress ?? Saves.LoadSave(false);
         Progress server = null;
         yield return StartCoroutine(Server.instance.SendPostRequestCoroutine(LoadSaveRequest.CreateLoadSaveRequest(), delegate(WWWRequest request)
         {

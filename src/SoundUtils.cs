@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays sound effects. There is no audio output here, so a clip only names its sound.
+/// Plays sound effects as one-shot sounds.
 /// </summary>
 public static class SoundUtils
 {
     public static void PlaySound(AudioClip clip, float volume = 1f)
     {
+        AudioSource.PlayClipAtPoint(clip, Vector3.zero, volume);
     }
 
     public static void PlaySound(AudioClip[] clips)

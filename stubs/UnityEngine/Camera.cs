@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Camera (Unity engine): an orthographic camera; its point conversions are the plain orthographic
-// maths around transform.position with the Screen size; main is the first enabled camera in the scene.
+// maths around transform.position with the Screen size; main is the first enabled camera in the scene (prefab templates are not in it).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,7 +15,7 @@ namespace UnityEngine
             get
             {
                 all.RemoveAll(c => c == null);
-                return all.Find(c => c.enabled && c.gameObject.activeInHierarchy);
+                return all.Find(c => c.enabled && c.gameObject.running);
             }
         }
 

@@ -38,10 +38,13 @@ namespace UnityEngine
 
         internal void ActiveChanged(bool nowActive)
         {
+            Transform[] children = transform.children.ToArray();
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb) { if (nowActive) mb.Activated(); else mb.Deactivated(); }
-            foreach (Transform child in transform.children.ToArray())
-                if (child.gameObject.activeOwn) child.gameObject.ActiveChanged(nowActive);
+            // A child that an Awake moved elsewhere (e.g. to the root) still activates with this object.
+            foreach (Transform child in children)
+                if (child.gameObject.activeOwn && !child.gameObject.destroyed && (child.parent == transform || nowActive && child.gameObject.running))
+                    child.gameObject.ActiveChanged(nowActive);
         }
 
         internal void Attach(Component c) { c.go = this; components.Add(c); }

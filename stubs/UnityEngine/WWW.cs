@@ -11,6 +11,8 @@ namespace UnityEngine
     public class WWW : IEngineWait
     {
         static readonly HttpClient client = new HttpClient();
+        // Requests go out one after another in the order made, so runs are repeatable.
+        static Task last = Task.CompletedTask;
         volatile bool done;
         byte[] data;
         readonly string url;
@@ -28,7 +30,7 @@ namespace UnityEngine
         {
             this.url = url;
             var postData = form?.data;
-            task = Task.Run(() => Send(postData));
+            lock (client) task = last = last.ContinueWith(_ => Send(postData)).Unwrap();
         }
 
         async Task Send(byte[] postData)
