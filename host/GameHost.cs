@@ -11,8 +11,7 @@ using UnityEngine;
 public class GameHost
 {
     const float FrameTime = 1f / 30f;
-    GameServer.LocalServer server;
-    public GameServer.LocalServer Server => server;
+    public GameServer.LocalServer Server;
 
     public void Start(string prefsFile)
     {
@@ -20,8 +19,7 @@ public class GameHost
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
-        server = new GameServer.LocalServer(port);
-        server.Start();
+        Server = new GameServer.LocalServer(port);
         Environment.SetEnvironmentVariable("GAME_HOSTS", "lobby.example:8080=127.0.0.1:" + port + ";levels.example=127.0.0.1:" + port);
         PlayerPrefs.FilePath = prefsFile;
         EngineLoop.RegisterScene(1, "Menu", "MainMenu");
@@ -34,20 +32,17 @@ public class GameHost
     public void Stop()
     {
         PlayerPrefs.Save();
-        server.Stop();
+        Server.Stop();
     }
 
-    public void Frame()
-    {
-        EngineLoop.Step(FrameTime);
-    }
+    public void Frame() => EngineLoop.Step(FrameTime);
 
     public void Wait(float seconds)
     {
         for (float t = 0; t < seconds; t += FrameTime) Frame();
     }
 
-    /// <summary>Runs one typed line; false on quit.</summary>
+    // Runs one typed line; false on quit.
     public bool Execute(string line)
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -71,7 +66,6 @@ public class GameHost
     static void Send(GameObject go, string method, object arg)
     {
         if (go == null) Console.WriteLine("not found");
-        else if (arg == null) go.SendMessage(method);
         else go.SendMessage(method, arg);
     }
 
@@ -90,22 +84,11 @@ public class GameHost
         pieces[0].SendMessage("OnPress", false);
     }
 
-    /// <summary>The active object whose path is PATH or ends with /PATH.</summary>
-    public static GameObject Find(string path)
-    {
-        return All().FirstOrDefault(g => g.activeInHierarchy && (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
-    }
+    // The active object whose path is PATH or ends with /PATH.
+    public static GameObject Find(string path) => All().FirstOrDefault(g => g.activeInHierarchy && (PathOf(g) == path || PathOf(g).EndsWith("/" + path)));
 
-    static IEnumerable<GameObject> All()
-    {
-        var stack = new Stack<Transform>(EngineLoop.Roots.Select(r => r.transform).Reverse());
-        while (stack.Count > 0)
-        {
-            var t = stack.Pop();
-            yield return t.gameObject;
-            for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
-        }
-    }
+    static IEnumerable<GameObject> All() => EngineLoop.Roots.SelectMany(r => Tree(r.transform));
+    static IEnumerable<GameObject> Tree(Transform t) => t.Cast<Transform>().SelectMany(Tree).Prepend(t.gameObject);
 
     static string PathOf(GameObject go)
     {
@@ -115,7 +98,7 @@ public class GameHost
         return path;
     }
 
-    /// <summary>The screen: active objects with their labels and sprites, and the IMGUI controls.</summary>
+    // The screen: active objects with their labels and sprites, and the IMGUI controls.
     public static string Show()
     {
         var text = new System.Text.StringBuilder();

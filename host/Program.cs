@@ -13,8 +13,7 @@ public static class Program
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
         while (true)
         {
-            string line;
-            if (lines.TryTake(out line, 33))
+            if (lines.TryTake(out string line, 33))
             {
                 if (!host.Execute(line)) break;
             }

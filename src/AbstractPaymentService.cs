@@ -3,18 +3,16 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Base of the store and sign-in services. No store or account can be reached here: sign-in gives
-/// a local account, every purchase answers unpaid.
+/// Base of the store and sign-in services; here sign-in gives a local account, purchases are unpaid.
 /// </summary>
 public abstract class AbstractPaymentService : MonoBehaviour
 {
     AbstractPaymentService store;
 
     /// <summary>
-    /// Starts the sign-in; a service with leaderboards signs in through the leaderboard service.
-    /// The key (the store's) is not needed by the stand-ins.
+    /// Starts the sign-in, through the leaderboard service for a service with leaderboards.
     /// </summary>
-    public virtual void Init(string key)
+    public void Init(string key)
     {
         if (EnabledLeaderboards()) {
             LeaderboardAchievementService.Init(ok => {
@@ -45,7 +43,7 @@ public abstract class AbstractPaymentService : MonoBehaviour
         return GetPartnerKind().ToString();
     }
 
-    public virtual float GetAuthTimeout()
+    public float GetAuthTimeout()
     {
         return 5f;
     }
@@ -56,7 +54,7 @@ public abstract class AbstractPaymentService : MonoBehaviour
     }
 
     /// <summary>
-    /// A partner service signs in only; purchases go to the service it took over from.
+    /// Purchases go to the service this one took over from.
     /// </summary>
     public void SetPaymentService(AbstractPaymentService old)
     {
@@ -68,7 +66,7 @@ public abstract class AbstractPaymentService : MonoBehaviour
         return string.Empty;
     }
 
-    public virtual void Purchase(PurchaseKind kind, Action<bool> onDone)
+    public void Purchase(PurchaseKind kind, Action<bool> onDone)
     {
         if (store) {
             store.Purchase(kind, onDone);

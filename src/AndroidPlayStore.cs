@@ -1,6 +1,5 @@
 /// <summary>
-/// Stand-in for the Google Play store and its sign-in (the default service): a local account,
-/// purchases unpaid.
+/// Stand-in for the Google Play store (the default service): a local account, purchases unpaid.
 /// </summary>
 public class AndroidPlayStore : AbstractPaymentService
 {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The signed-in account. The services sign in through SignIn; a Facebook or Google login is
-/// remembered, and the next start switches to that partner again.
+/// The signed-in account; a Facebook or Google login is remembered for the next start.
 /// </summary>
 public static class Auth
 {

@@ -14,7 +14,7 @@ public class Bonus
         this.reward = reward;
     }
 
-    public virtual Reward GetReward()
+    public Reward GetReward()
     {
         return reward;
     }
@@ -25,7 +25,7 @@ public class Bonus
     }
 
     /// <summary>
-    /// Grants the reward of the day the history holds for this bonus (day 0 without one).
+    /// Grants the reward of the history's day (day 0 without one).
     /// </summary>
     public void Process(BonusHistoryHolder historyHolder)
     {

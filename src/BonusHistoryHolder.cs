@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// The histories of the bonuses by id. Text form: a line "id lastUsedTicks chainedUse oneTimeAllowed"
-/// a bonus.
+/// The bonus histories by id; text form: a line "id lastUsedTicks chainedUse oneTimeAllowed" each.
 /// </summary>
 public class BonusHistoryHolder
 {

@@ -3,12 +3,11 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
-/// A campaign's settings (CampaignSetup). Its levels come from the text resource Levels{Campaign}:
-/// levels separated by a line "---", each read by LevelConfig.Deserialize.
+/// A campaign's settings; its levels come from the text Levels{Campaign}, separated by "---" lines.
 /// </summary>
 public class CampaignConfig {
 	public Campaign Campaign;
-	public List<MusicTrackKind> MusicTrack = new List<MusicTrackKind>();
+	public List<MusicTrackKind> MusicTrack;
 	public List<Campaign> Requirements = new List<Campaign>();
 	public LevelRequirements levelRequirements = new LevelRequirements();
 	public int LevelCount;
@@ -20,7 +19,7 @@ public class CampaignConfig {
 	List<LevelConfig> levels = new List<LevelConfig>();
 
 	/// <summary>
-	/// Loaded at the first read of an empty list, and again if the engine destroyed the loaded levels.
+	/// Loaded at the first read, and again if the loaded levels were destroyed.
 	/// </summary>
 	public List<LevelConfig> Levels {
 		get {

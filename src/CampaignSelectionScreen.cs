@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// One button per campaign (the unlocked ones, or all with showLocked); an unlocked one plays its next level.
+/// A button per campaign (unlocked ones unless showLocked); an unlocked one plays its next level.
 /// </summary>
 public class CampaignSelectionScreen : IngamePopup
 {

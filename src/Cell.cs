@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A place on the board: its own copy of the level's cell config, the piece in it and its layer
-/// (jelly, chocolate), which loses one step each time a piece on it is killed.
+/// A place on the board; its layer (jelly, chocolate) loses a step when a piece on it is killed.
 /// </summary>
 public class Cell
 {
@@ -14,7 +13,7 @@ public class Cell
     public bool collector;
     public CellContent content = new NormalContent();
     /// <summary>
-    /// The next cell on the board below this one (holes are skipped); null on the lowest one.
+    /// The next cell below (holes skipped).
     /// </summary>
     public Cell Down;
     internal bool generator;
@@ -60,10 +59,7 @@ public class Cell
 
     internal void UpdateSprite()
     {
-        if (sprite != null)
-        {
-            sprite.spriteName = GameLogic.GetSpriteCell(cellConfig.cellKind, ColorKind.Random) + (collector ? "Collector" : "");
-        }
+        sprite.spriteName = GameLogic.GetSpriteCell(cellConfig.cellKind, ColorKind.Random) + (collector ? "Collector" : "");
     }
 
     public override string ToString()

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A daily bonus whose reward grows each day of a streak of days; the streak then starts over.
-/// It has no single reward (GetReward() is null).
+/// A daily bonus whose reward grows each day of a streak; it has no single reward.
 /// </summary>
 public class ChainedBonus : Bonus
 {
@@ -17,7 +16,7 @@ public class ChainedBonus : Bonus
     }
 
     /// <summary>
-    /// Day 0 is the first day's reward; past the last day the list starts over.
+    /// Past the last day the list starts over.
     /// </summary>
     public override Reward GetReward(int day)
     {

@@ -4,15 +4,12 @@ public static class EnumHelper {
 	public static DictionaryFixed<Race, MonsterKind> RaceMonsterKinds = new DictionaryFixed<Race, MonsterKind>();
 
 	/// <summary>
-	/// The campaign after this one in enum order; Campaign.Undefined past the last.
+	/// The neighbours in enum order; Campaign.Undefined past the ends.
 	/// </summary>
 	public static Campaign GetNextCampaign(Campaign campaign) {
 		return Neighbour(campaign + 1);
 	}
 
-	/// <summary>
-	/// The campaign before this one in enum order; Campaign.Undefined before the first.
-	/// </summary>
 	public static Campaign GetPrevCampaign(Campaign campaign) {
 		return Neighbour(campaign - 1);
 	}

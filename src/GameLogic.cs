@@ -1,11 +1,8 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs a level: builds the board from The.level, turns touches into paths of pieces, burns them,
-/// lets pieces fall and refills the columns, keeps the score, goals and limits, and ends the level
-/// with a win or a loss. Boosters are cast here.
+/// Runs a level: the board, paths, falling, refill, score, goals and limits, boosters.
 /// </summary>
 public class GameLogic : MonoBehaviour
 {
@@ -27,11 +24,11 @@ public class GameLogic : MonoBehaviour
 
     static readonly XY[] Neighbours4 = { new XY(0, -1), new XY(-1, 0), new XY(1, 0), new XY(0, 1) };
 
-    public const int BoosterMoves = 5;
-    public const int BoosterTime = 30;
-    public const float FreezeTime = 10f;
-    public const float HintDelay = 5f;
-    public const float NoMovesDelay = 3f;
+    const int BoosterMoves = 5;
+    const int BoosterTime = 30;
+    const float FreezeTime = 10f;
+    const float HintDelay = 5f;
+    const float NoMovesDelay = 3f;
 
     public Transform Board;
     internal Cell[,] cells;
@@ -49,7 +46,7 @@ public class GameLogic : MonoBehaviour
     public int stars;
     internal bool ended;
     internal SpellKind pendingSpell;
-    internal float freezeTime;
+    float freezeTime;
     bool built;
     bool ready;
     int locks;
@@ -73,12 +70,10 @@ public class GameLogic : MonoBehaviour
     void OnDestroy()
     {
         ResetTargets();
-        if (The.gameLogic == this) { The.gameLogic = null; }
     }
 
     /// <summary>
-    /// The level's targets count down in play (the HUD shows them); they get their start values back
-    /// when the level ends.
+    /// The targets count down in play; they get their start values back when the level ends.
     /// </summary>
     void ResetTargets()
     {
@@ -173,9 +168,8 @@ public class GameLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// One step of falling: each empty top cell gets a new piece (scheduled items first), so a
-    /// column about to refill takes no piece sliding in; then each settled piece that can falls one
-    /// cell (or slides left under a blocked column).
+    /// One step: empty top cells get a new piece (scheduled items first), then each settled piece
+    /// falls one cell or slides left.
     /// </summary>
     bool Fall()
     {
@@ -523,7 +517,7 @@ public class GameLogic : MonoBehaviour
 
     void Spend(SpellKind spell)
     {
-        GlobalLogic.SpendBooster(spell);
+        GlobalLogic.AddBoosters(spell, -1);
         SoundUtils.PlaySound(SoundFxManager.instance.UseBooster1);
     }
 

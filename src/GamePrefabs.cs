@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The prefabs the board spawns: one per piece kind, the cell, cage, particles, texts, rocket and the board's corners.
+/// The prefabs the board spawns.
 /// </summary>
 public class GamePrefabs : MonoBehaviour
 {

@@ -1,12 +1,10 @@
 /// <summary>
-/// Game rules across screens: the bonuses shown after sign-in and the player's boosters (kept in
-/// the save, The.progress.boosters; a booster never counted starts from SpellSetup).
+/// The bonuses after sign-in and the player's boosters (in the save; start counts from SpellSetup).
 /// </summary>
 public static class GlobalLogic
 {
     /// <summary>
-    /// Grants the bonuses due (registration, the daily one, a premium account's, those the ping
-    /// brought) and shows the rubies got in one popup.
+    /// Grants the bonuses due and shows the rubies got in one popup.
     /// </summary>
     public static void ShowGiftsAndBonusesPopup()
     {
@@ -29,7 +27,7 @@ public static class GlobalLogic
 
     static Campaign CurrentCampaign()
     {
-        return The.level != null ? The.level.Campaign : Campaign.FirstCampaign;
+        return The.level.Campaign;
     }
 
     /// <summary>
@@ -46,9 +44,6 @@ public static class GlobalLogic
     /// </summary>
     public static bool CanCastNow(SpellKind spell)
     {
-        if (The.level == null) {
-            return true;
-        }
         switch (spell) {
             case SpellKind.AddMoves: return The.level.IsMoveLimit;
             case SpellKind.AddTime:
@@ -71,17 +66,5 @@ public static class GlobalLogic
         The.progress.boosters[spell] = GetBoosterCount(spell) + count;
         Saves.SaveProgress();
         BoosterButton.UpdateAllButtons();
-    }
-
-    /// <summary>
-    /// Takes one booster; false when the player has none.
-    /// </summary>
-    public static bool SpendBooster(SpellKind spell)
-    {
-        if (GetBoosterCount(spell) <= 0) {
-            return false;
-        }
-        AddBoosters(spell, -1);
-        return true;
     }
 }

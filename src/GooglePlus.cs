@@ -1,6 +1,5 @@
 /// <summary>
-/// Stand-in for the Google Play Games login: signs in through the leaderboard service (the Play
-/// Games stand-in) to a local account; keeps the local save it took over with.
+/// Stand-in for the Google Play Games login: a local account; keeps the local save it took over with.
 /// </summary>
 public class GooglePlus : AbstractPaymentService
 {
@@ -22,9 +21,6 @@ public class GooglePlus : AbstractPaymentService
         LeaderboardAchievementService.ShowLeaderboard(campaign.ToString(), levelIndex);
     }
 
-    /// <summary>
-    /// The campaign's achievement is its level 0 one: ACH_&lt;CAMPAIGN&gt;0.
-    /// </summary>
     public override void ReportCampaignCompleted(Campaign campaign)
     {
         LeaderboardAchievementService.UnlockAchievement(campaign.ToString(), 0);

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of every popup: opens with the open sound and a slide-in, Close plays the close sound,
-/// runs onClose once and destroys the popup.
+/// Base of every popup: opens with its sound and a slide-in; Close runs onClose once.
 /// </summary>
 public class IngamePopup : MonoBehaviour
 {
@@ -61,11 +60,9 @@ public class IngamePopup : MonoBehaviour
         BeforeClose();
         GuiSettings.PlayClosePopupSound();
         Destroy(gameObject);
-        var action = onClose;
-        onClose = null;
-        if (action != null)
+        if (onClose != null)
         {
-            action();
+            onClose();
         }
     }
 }

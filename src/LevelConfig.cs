@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A level: its layout, goal and limits. The text form (Serialize / Deserialize) has one
-/// "key=value" line per setting, then one line per row with one token per cell: "." off the board,
-/// else an item letter (ItemLetters), an optional colour digit, then optional marks: a layer letter
-/// (LayerLetters), "#" cage, "@" collector. Example: "N2j#" a red normal piece, caged, on jelly.
+/// A level: layout, goal and limits. Text form: "key=value" lines, then a line per row, a token per
+/// cell: "." off the board, else an item letter, colour digit, layer letter, "#" cage, "@" collector.
 /// </summary>
 public class LevelConfig : MonoBehaviour
 {
@@ -34,7 +32,7 @@ public class LevelConfig : MonoBehaviour
     public int MoveLimit;
     public int TimeLimit;
     /// <summary>
-    /// How many colours (from Green0 on) the level's random pieces take.
+    /// How many colours the random pieces take.
     /// </summary>
     public int colors = 5;
 

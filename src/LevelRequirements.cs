@@ -1,5 +1,5 @@
 /// <summary>
-/// What the player must have for a campaign to open past its required campaigns: Stars in total.
+/// Stars in total that a campaign needs to open.
 /// </summary>
 public class LevelRequirements {
 	public int Stars;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Sign-in buttons: each signs in with its partner; a sync (after a sign-in) shows the ones still possible and runs callback.
+/// Sign-in buttons, one per partner; a sync shows the ones still possible and runs callback.
 /// </summary>
 public class LoginButtons : MonoBehaviour
 {
@@ -24,31 +24,16 @@ public class LoginButtons : MonoBehaviour
 
     void Start()
     {
-        if (facebookLoginButton != null)
-        {
-            UIEventListener.Get(facebookLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.Facebook);
-        }
-        if (googleLoginButton != null)
-        {
-            UIEventListener.Get(googleLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.GooglePlus);
-        }
+        UIEventListener.Get(facebookLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.Facebook);
+        UIEventListener.Get(googleLoginButton).onClick = go => Integration.SwitchPaymentSystem(PartnerKind.GooglePlus);
         Sync();
     }
 
     void Sync()
     {
-        if (facebookLoginButton != null)
-        {
-            NGUITools.SetActive(facebookLoginButton, Auth.CanLoginWithFacebook());
-        }
-        if (googleLoginButton != null)
-        {
-            NGUITools.SetActive(googleLoginButton, Auth.CanLoginWithGoogle());
-        }
-        if (callback != null)
-        {
-            callback();
-        }
+        NGUITools.SetActive(facebookLoginButton, Auth.CanLoginWithFacebook());
+        NGUITools.SetActive(googleLoginButton, Auth.CanLoginWithGoogle());
+        callback();
     }
 
     public static void SyncAllLoginButtons()

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu scene's UI and the game's start: Start starts the services, Play goes to the map or
-/// the next level.
+/// The menu scene's UI and the game's start: Start starts the services.
 /// </summary>
 public class MainMenuUi : MonoBehaviour
 {
@@ -20,7 +19,6 @@ public class MainMenuUi : MonoBehaviour
     void Start()
     {
         HideProgress();
-        // The menu is the campaign's start; the game's hooks log the services coming up.
         if (The.gameKind == GameKind.Dev) The.gameKind = GameKind.Campaign;
         IntegrationCallbacks.OnPaymentSystemInit = () => Debug.Log("Payment service ready: " + The.paymentService.GetType());
         IntegrationCallbacks.OnProgressReady = () => Debug.Log("Saves ready: " + The.progress.GetDescription());

@@ -4,11 +4,10 @@
 public static class PartnerSetup
 {
     public static PartnerKind partner = PartnerKind.PlaystoreAndroid;
-    public static PartnerConfig currentPartnerConfig = new PartnerConfig { partner = partner };
+    public static PartnerConfig currentPartnerConfig = new PartnerConfig();
 
     public static void SetPartner(PartnerKind kind)
     {
         partner = kind;
-        currentPartnerConfig = new PartnerConfig { partner = kind };
     }
 }

@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The store through The.paymentService. An unpaid purchase shows PaymentErrorPopup; a paid
-/// premium account or no-ads purchase gives its enchant (ruby packs are the shop's).
+/// The store through The.paymentService; a paid premium or no-ads purchase gives its enchant.
 /// </summary>
 public static class Payments
 {

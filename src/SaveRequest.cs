@@ -4,7 +4,6 @@
 public class SaveRequest : ServerRequest
 {
     public string save;
-    public string hash;
     public LevelsStatus levels;
 
     public SaveRequest() : base("save") { }

@@ -6,8 +6,7 @@ using System.Text.Json.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// The campaign save: JSON text in PlayerPrefs and a copy on the server. Editor and server levels
-/// play on a throwaway save, so nothing is written for them.
+/// The campaign save: JSON in PlayerPrefs and on the server; editor and server levels save nothing.
 /// </summary>
 public static class Saves
 {
@@ -43,8 +42,7 @@ public static class Saves
         if (The.gameKind == GameKind.Editor || The.gameKind == GameKind.RandomServerLevel) {
             return;
         }
-        string hash;
-        var text = GetSaveTextAndHash(progress, out hash);
+        var text = JsonSerializer.Serialize(progress, json);
         if (local) {
             PlayerPrefs.SetString(Key, text);
             if (flush) {
@@ -52,7 +50,7 @@ public static class Saves
             }
         }
         if (toServer) {
-            Server.SendPostRequest(new SaveRequest { save = text, hash = hash, levels = ProgressLogic.GetAllLevelScores() }, null);
+            Server.SendPostRequest(new SaveRequest { save = text, levels = ProgressLogic.GetAllLevelScores() }, null);
         }
     }
 

@@ -1,6 +1,5 @@
 /// <summary>
-/// A lobby request: the action and the player (this device); subclasses add their fields. Server
-/// posts it as JSON.
+/// A lobby request: the action and the player (this device); subclasses add their fields.
 /// </summary>
 public class ServerRequest
 {

@@ -12,9 +12,6 @@ public static class SoundUtils
 
     public static void PlaySound(AudioClip[] clips)
     {
-        if (clips != null && clips.Length > 0)
-        {
-            PlaySound(clips[Random.Range(0, clips.Length)]);
-        }
+        PlaySound(clips[Random.Range(0, clips.Length)]);
     }
 }

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Collects the game's statistic events; there is no statistics server here, so they are logged
-/// and kept in <see cref="events"/>.
+/// The game's statistic events; no statistics server here, so they are logged and kept.
 /// </summary>
 public static class StatisticCollector
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The time left: its label's PassedTimeCountDown updates it every frame, so Sync has nothing to do.
+/// The time left: its label's PassedTimeCountDown updates it.
 /// </summary>
 public class TimePanel : MonoBehaviour
 {

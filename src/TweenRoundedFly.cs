@@ -7,12 +7,11 @@ public class TweenRoundedFly : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-    public float roundness = 0.3f;
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
         var way = to - from;
-        transform.localPosition = Vector3.Lerp(from, to, factor) + new Vector3(-way.y, way.x, 0) * (roundness * Mathf.Sin(factor * Mathf.PI));
+        transform.localPosition = Vector3.Lerp(from, to, factor) + new Vector3(-way.y, way.x, 0) * (0.3f * Mathf.Sin(factor * Mathf.PI));
     }
 
     public static TweenRoundedFly Begin(GameObject go, float duration, Vector3 to)

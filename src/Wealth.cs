@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The player's wealth (rubies) and enchants (no ads, premium account), kept in PlayerPrefs. Every
-/// change calls IntegrationCallbacks.OnRubiesChanged. The game keeps no lives.
+/// The player's rubies and enchants (no ads, premium account), kept in PlayerPrefs; no lives.
 /// </summary>
 public class Wealth : PlayerWealth
 {

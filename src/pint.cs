@@ -11,6 +11,4 @@ public struct pint {
 	public static implicit operator pint(int value) { return new pint(value); }
 
 	public static implicit operator int(pint p) { return p.value; }
-
-	public override string ToString() { return value.ToString(); }
 }

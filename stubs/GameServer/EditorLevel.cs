@@ -5,7 +5,7 @@ namespace GameServer
 {
     public class EditorLevel
     {
-        public string Id, Game, Account, Text;
+        public string Id, Game, Text;
         public bool Checked, Banned;
         public int CheckVotes, BanVotes;
         public List<int> Ratings = new List<int>();

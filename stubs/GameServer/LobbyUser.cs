@@ -7,7 +7,7 @@ namespace GameServer
     class LobbyUser
     {
         public string Save = "";
-        /// <summary>campaign -> { levelScores: { level: best score }, lastLevel }</summary>
+        // campaign -> { levelScores: { level: best score }, lastLevel }
         public JsonObject Levels = new JsonObject();
         public List<string> Bonuses = new List<string>();
         public List<JsonNode> Gifts = new List<JsonNode>();

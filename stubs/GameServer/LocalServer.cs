@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
@@ -21,47 +20,33 @@ namespace GameServer
         int lastId;
         readonly Dictionary<string, LobbyUser> users = new Dictionary<string, LobbyUser>();
         public readonly List<EditorLevel> Levels = new List<EditorLevel>();
-        public int Port;
-        /// <summary>While set, pings answer the error ServerOverloaded.</summary>
+        // While set, pings answer the error ServerOverloaded.
         public bool Overloaded;
-        /// <summary>Sent with every ping answer when not 0.</summary>
+        // Sent with every ping answer when not 0.
         public int StatisticsLevel;
 
-        /// <summary>Port 0 takes a free port.</summary>
         public LocalServer(int port)
         {
-            if (port == 0)
-            {
-                var free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                port = ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
-            }
-            Port = port;
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        }
-
-        public void Start()
-        {
             listener.Start();
             Task.Run(Loop);
         }
 
         public void Stop() => listener.Close();
 
-        /// <summary>A bonus (a BonusKind name) for the user's next ping.</summary>
+        // A bonus (a BonusKind name) for the user's next ping.
         public void QueueBonus(string user, string bonusKind)
         {
             lock (sync) User(user).Bonuses.Add(bonusKind);
         }
 
-        /// <summary>A gift (type: a GiftType name) for the user's next ping.</summary>
+        // A gift (type: a GiftType name) for the user's next ping.
         public void QueueGift(string user, string type, string from, string message)
         {
             lock (sync) User(user).Gifts.Add(new JsonObject { ["type"] = type, ["from"] = from, ["message"] = message });
         }
 
-        /// <summary>The save text the user last stored, "" when none.</summary>
+        // The save text the user last stored, "" when none.
         public string GetSave(string user)
         {
             lock (sync) return User(user).Save;
@@ -152,7 +137,7 @@ namespace GameServer
             string game = q["game"], action = q["action"];
             if (action == "publish")
             {
-                var level = new EditorLevel { Game = game, Account = q["account"], Text = form["level"] };
+                var level = new EditorLevel { Game = game, Text = form["level"] };
                 level.Id = level.Text.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("id="))?.Substring(3) ?? "";
                 if (level.Id == "")
                 {

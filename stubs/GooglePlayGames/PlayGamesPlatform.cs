@@ -7,7 +7,7 @@ namespace GooglePlayGames
     public class PlayGamesPlatform : Local
     {
         static PlayGamesPlatform instance;
-        public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
-        public static PlayGamesPlatform Activate() => (PlayGamesPlatform)(Social.Active = Instance);
+        public static PlayGamesPlatform Instance => instance ??= new PlayGamesPlatform();
+        public static void Activate() => Social.Active = Instance;
     }
 }

@@ -14,10 +14,5 @@ public class BetterList<T>
     }
 
     public void Add(T item) => items.Add(item);
-    public bool Remove(T item) => items.Remove(item);
-    public void RemoveAt(int i) => items.RemoveAt(i);
-    public void Clear() => items.Clear();
-    public bool Contains(T item) => items.Contains(item);
-    public int IndexOf(T item) => items.IndexOf(item);
     public T[] ToArray() => items.ToArray();
 }

@@ -1,6 +1,5 @@
 // Replacement for NGUI's EventDelegate (NGUI UI library): a callback, or a method named on a target component (called by reflection).
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 [System.Serializable]
@@ -19,18 +18,12 @@ public class EventDelegate
     public void Execute()
     {
         if (callback != null) callback();
-        else if (target != null)
-            target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
+        else if (target != null) MonoBehaviour.FindMethod(target.GetType(), methodName).Invoke(target, null);
     }
 
     public static EventDelegate Set(List<EventDelegate> list, Callback callback, bool oneShot = false)
     {
         list.Clear();
-        return Add(list, callback, oneShot);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot = false)
-    {
         var d = new EventDelegate(callback) { oneShot = oneShot };
         list.Add(d);
         return d;

@@ -3,11 +3,5 @@ using UnityEngine;
 
 public class IgnoreTimeScale : MonoBehaviour
 {
-    public float realTimeDelta { get; private set; }
-
-    // The frame's real seconds, whatever Time.timeScale is.
-    protected float UpdateRealTimeDelta()
-    {
-        return realTimeDelta = Time.unscaledDeltaTime;
-    }
+    protected float UpdateRealTimeDelta() => Time.unscaledDeltaTime;
 }

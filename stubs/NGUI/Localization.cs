@@ -12,15 +12,12 @@ public static class Localization
         if (texts == null)
         {
             texts = new Dictionary<string, string>();
-            var asset = Resources.Load("Localization") as TextAsset;
-            if (asset != null)
-                foreach (var line in asset.text.Split('\n'))
-                {
-                    int i = line.IndexOf(',');
-                    if (i > 0) texts[line.Substring(0, i)] = line.Substring(i + 1).TrimEnd('\r').Replace("\\n", "\n");
-                }
+            foreach (var line in Resources.Load<TextAsset>("Localization").text.Split('\n'))
+            {
+                int i = line.IndexOf(',');
+                if (i > 0) texts[line.Substring(0, i)] = line.Substring(i + 1).TrimEnd('\r');
+            }
         }
-        string text;
-        return texts.TryGetValue(key, out text) ? text : key;
+        return texts.TryGetValue(key, out string text) ? text : key;
     }
 }

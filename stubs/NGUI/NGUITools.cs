@@ -3,25 +3,16 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    // Instantiates prefab (or makes an empty object) under parent, keeping the prefab's local position, rotation and scale.
-    public static GameObject AddChild(GameObject parent, GameObject prefab = null)
+    // Instantiates prefab under parent, keeping the prefab's local position, rotation and scale.
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        var go = prefab != null ? Object.Instantiate(prefab) : new GameObject();
-        var t = go.transform;
-        Vector3 p = t.localPosition, s = t.localScale;
-        Quaternion r = t.localRotation;
-        t.parent = parent.transform;
-        t.localPosition = p;
-        t.localRotation = r;
-        t.localScale = s;
+        var go = Object.Instantiate(prefab);
+        go.transform.SetParent(parent.transform, false);
         return go;
     }
 
     public static void SetActive(GameObject go, bool state) { go.SetActive(state); }
 
     // Outside the editor NGUI destroys at the end of the frame.
-    public static void DestroyImmediate(Object obj)
-    {
-        if (obj != null) Object.Destroy(obj);
-    }
+    public static void DestroyImmediate(Object obj) => Object.Destroy(obj);
 }

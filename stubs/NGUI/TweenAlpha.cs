@@ -5,13 +5,13 @@ public class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
 
-    public float value
+    float value
     {
         get { var r = GetComponent<UIRect>(); return r != null ? r.alpha : 1f; }
         set { var r = GetComponent<UIRect>(); if (r != null) r.alpha = value; }
     }
 
-    protected override void OnUpdate(float factor, bool isFinished) { value = from + (to - from) * factor; }
+    protected override void OnUpdate(float factor, bool isFinished) => value = from + (to - from) * factor;
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {

@@ -5,14 +5,12 @@ public class TweenPosition : UITweener
 {
     public Vector3 from, to;
 
-    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+    protected override void OnUpdate(float factor, bool isFinished) => transform.localPosition = from * (1f - factor) + to * factor;
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
         var t = Begin<TweenPosition>(go, duration);
-        t.from = t.value;
+        t.from = go.transform.localPosition;
         t.to = pos;
         return t;
     }

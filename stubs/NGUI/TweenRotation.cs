@@ -5,14 +5,12 @@ public class TweenRotation : UITweener
 {
     public Vector3 from, to;
 
-    public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Quaternion.Euler(from * (1f - factor) + to * factor); }
+    protected override void OnUpdate(float factor, bool isFinished) => transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor);
 
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
     {
         var t = Begin<TweenRotation>(go, duration);
-        t.from = t.value.eulerAngles;
+        t.from = go.transform.localRotation.eulerAngles;
         t.to = rot.eulerAngles;
         return t;
     }

@@ -7,14 +7,7 @@ public class UIEventListener : MonoBehaviour
 
     public VoidDelegate onClick;
 
-    void OnClick()
-    {
-        if (onClick != null) onClick(gameObject);
-    }
+    void OnClick() => onClick?.Invoke(gameObject);
 
-    public static UIEventListener Get(GameObject go)
-    {
-        var listener = go.GetComponent<UIEventListener>();
-        return listener != null ? listener : go.AddComponent<UIEventListener>();
-    }
+    public static UIEventListener Get(GameObject go) => go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
 }

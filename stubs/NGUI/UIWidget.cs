@@ -6,7 +6,7 @@ public class UIWidget : UIRect
     public Color color = Color.white;
     public int width = 100, height = 100;
 
-    public override float alpha { get { return color.a; } set { color.a = value; } }
+    public override float alpha { get => color.a; set => color.a = value; }
 
     public void MakePixelPerfect() { }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         public static bool isPlaying => true;
         public static bool isEditor => false;
         public static int loadedLevel { get; private set; }
-        public static string loadedLevelName { get; private set; } = "";
         public static readonly List<string> openedURLs = new List<string>();
 
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); openedURLs.Add(url); }
@@ -19,7 +18,6 @@ namespace UnityEngine
         public static bool CanStreamedLevelBeLoaded(string name) => Index(name) >= 0;
 
         public static void LoadLevel(int index) { if (Check(index)) Activate(index); }
-        public static void LoadLevel(string name) => LoadLevel(Index(name));
         public static AsyncOperation LoadLevelAsync(int index)
         {
             if (!Check(index)) return null;
@@ -39,15 +37,12 @@ namespace UnityEngine
         internal static void Activate(int index)
         {
             foreach (GameObject root in EngineLoop.Roots) if (!root.keepOnLoad) root.DestroyNow();
-            var (name, prefab) = EngineLoop.scenes[index];
             loadedLevel = index;
-            loadedLevelName = name;
-            GameObject template = Resources.Load<GameObject>(prefab);
-            if (template) ((GameObject)Cloner.Clone(template, null, null, template.name)).scene = true;
-            else Debug.LogError("Scene prefab '" + prefab + "' not found.");
+            Object template = Resources.Load(EngineLoop.scenes[index].prefab);
+            ((GameObject)Cloner.Clone(template, null, null, template.name)).scene = true;
             EngineLoop.RaiseSceneLoaded(index);
         }
 
-        internal static void Reset() { loadedLevel = 0; loadedLevelName = ""; openedURLs.Clear(); }
+        internal static void Reset() { loadedLevel = 0; openedURLs.Clear(); }
     }
 }

@@ -3,13 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction, IEngineWait
+    public class AsyncOperation : IEngineWait
     {
         internal int scene;
         public bool isDone { get; private set; }
         public float progress { get; private set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         bool IEngineWait.keepWaiting => !isDone;
 
         internal void Advance()

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Camera (Unity engine): an orthographic camera; its point conversions are the plain orthographic
-// maths around transform.position with the Screen size; main is the first enabled camera in the scene (prefab templates are not in it).
+// Stand-in for UnityEngine.Camera (Unity engine): an orthographic camera (plain orthographic maths around its position with the Screen size); main is the first enabled one in the scene.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,31 +9,20 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public Camera() { all.Add(this); }
 
-        public static Camera main
-        {
-            get
-            {
-                all.RemoveAll(c => c == null);
-                return all.Find(c => c.enabled && c.gameObject.running);
-            }
-        }
-
-        public float aspect => (float)Screen.width / Screen.height;
+        public static Camera main => all.Find(c => c && c.enabled && c.gameObject.running);
 
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
-            var c = transform.position;
-            float h = 2 * orthographicSize;
-            return new Vector3((p.x - c.x) / (h * aspect) * Screen.width + Screen.width / 2f,
-                (p.y - c.y) / h * Screen.height + Screen.height / 2f, p.z - c.z);
+            Vector3 c = transform.position;
+            float k = Screen.height / (2 * orthographicSize);
+            return new Vector3((p.x - c.x) * k + Screen.width / 2f, (p.y - c.y) * k + Screen.height / 2f, p.z - c.z);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
-            var c = transform.position;
-            float h = 2 * orthographicSize;
-            return new Vector3(c.x + (s.x - Screen.width / 2f) / Screen.width * h * aspect,
-                c.y + (s.y - Screen.height / 2f) / Screen.height * h, c.z + s.z);
+            Vector3 c = transform.position;
+            float k = 2 * orthographicSize / Screen.height;
+            return new Vector3(c.x + (s.x - Screen.width / 2f) * k, c.y + (s.y - Screen.height / 2f) * k, c.z + s.z);
         }
     }
 }

@@ -13,16 +13,14 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, string name = null)
         {
-            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) return original.Copy();
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
             GameObject copy = CopyTree(src, null, map, pairs);
             foreach (var (s, c) in pairs) CopyFields(s, c, map);
             copy.name = name ?? src.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            if (position.HasValue) copy.transform.localPosition = position.Value;
+            if (rotation.HasValue) copy.transform.localRotation = rotation.Value;
             MakeLive(copy);
             if (copy.running) copy.ActiveChanged(true);
             return (Object)map[original];
@@ -52,10 +50,11 @@ namespace UnityEngine
         static void CopyFields(object s, object c, Dictionary<object, object> map)
         {
             if (s is Behaviour b) ((Behaviour)c).enabledSelf = b.enabledSelf;
-            for (Type t = s.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+            for (Type t = s.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
                     object v = f.GetValue(s);
+                    // Like Unity, collections it doesn't serialize (dictionaries, sets) keep the copy's own new ones.
                     if (v != null && !(v is IList) && v is IEnumerable && !(v is string) && v.GetType().Assembly == typeof(object).Assembly && f.GetValue(c) != null) continue;
                     f.SetValue(c, Copy(v, map));
                 }
@@ -82,11 +81,11 @@ namespace UnityEngine
                 foreach (object e in (IList)v) n.Add(Copy(e, map));
                 return n;
             }
-            if (t.Assembly != typeof(object).Assembly && (t.IsDefined(typeof(SerializableAttribute), false) || t.Name == "EventDelegate"))
+            if (t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false))
             {
                 object n = RuntimeHelpers.GetUninitializedObject(t);
                 map[v] = n;
-                for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
+                for (Type b = t; b != typeof(object); b = b.BaseType)
                     foreach (FieldInfo f in b.GetFields(Fields)) f.SetValue(n, Copy(f.GetValue(v), map));
                 return n;
             }

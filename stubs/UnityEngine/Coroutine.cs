@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine.Coroutine, YieldInstruction and WaitForSeconds (Unity engine): what a coroutine can wait for.
+// Stand-in for UnityEngine.Coroutine and WaitForSeconds (Unity engine): what a coroutine can wait for.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -15,7 +13,7 @@ namespace UnityEngine
     // What a coroutine waits for until keepWaiting is false (WWW, AsyncOperation).
     internal interface IEngineWait { bool keepWaiting { get; } }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;

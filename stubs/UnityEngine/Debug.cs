@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -12,10 +12,6 @@ namespace UnityEngine
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + (exception.TargetSite == null ? "" : " (at " + exception.TargetSite.DeclaringType?.Name + "." + exception.TargetSite.Name + ")"));
 
-        static void Write(LogType type, object message)
-        {
-            string text = message?.ToString() ?? "Null";
-            Console.WriteLine("[" + type + "] " + text);
-        }
+        static void Write(LogType type, object message) => Console.WriteLine("[" + type + "] " + (message ?? "Null"));
     }
 }

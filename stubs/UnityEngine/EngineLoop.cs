@@ -1,4 +1,4 @@
-// The engine stand-in's own frame loop (not a Unity API): advances Time, runs Start/Update/LateUpdate/OnGUI, Invokes, coroutines, destroys, scene loads.
+// The engine stand-in's own frame loop (not a Unity API): advances Time, runs Start/Update/OnGUI, Invokes, coroutines, destroys, scene loads.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,7 +35,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = deltaTime;
             Time.unscaledTime += deltaTime;
-            Time.realtimeSinceStartup += deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             objects.RemoveAll(o => o.destroyed);
@@ -51,7 +50,6 @@ namespace UnityEngine
             foreach (Invocation i in invokes.ToArray())
                 if (i.due <= Time.time && invokes.Remove(i) && i.owner) i.owner.Call(i.name);
             foreach (Coroutine c in coroutines.ToArray()) if (!c.done && Ready(c)) Resume(c);
-            Broadcast("LateUpdate");
             GUILayout.BeginFrame();
             Broadcast("OnGUI");
             for (int round = 0; round < 10; round++)
@@ -89,18 +87,13 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray()) if (which(c)) { c.done = true; coroutines.Remove(c); }
         }
 
-        static bool Ready(Coroutine c)
+        static bool Ready(Coroutine c) => c.wait switch
         {
-            switch (c.wait)
-            {
-                case WaitForSeconds _: return Time.frameCount > c.waitFrame && Time.time >= c.resumeAt;
-                case Coroutine sub: return sub.done;
-                case IEngineWait w: return !w.keepWaiting;
-                case null: return Time.frameCount > c.waitFrame;
-            }
-            var isDone = c.wait.GetType().GetProperty("isDone");
-            return isDone != null && isDone.PropertyType == typeof(bool) ? (bool)isDone.GetValue(c.wait) : Time.frameCount > c.waitFrame;
-        }
+            WaitForSeconds _ => Time.frameCount > c.waitFrame && Time.time >= c.resumeAt,
+            Coroutine sub => sub.done,
+            IEngineWait w => !w.keepWaiting,
+            _ => Time.frameCount > c.waitFrame,
+        };
 
         static void Resume(Coroutine c)
         {

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.GUILayout (Unity engine): nothing is drawn; Controls holds the labels and "[buttons]" of the
-// last OnGUI pass (EngineLoop calls BeginFrame before it); Button(text) is true once after the host's Press(text).
+// Stand-in for UnityEngine.GUILayout (Unity engine): nothing is drawn; Controls holds the labels and "[buttons]" of the last OnGUI pass; Button(text) is true once after the host's Press(text).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +7,7 @@ namespace UnityEngine
     {
         public static readonly List<string> Controls = new List<string>();
         static readonly List<string> pressed = new List<string>();
-        public static void BeginFrame() => Controls.Clear();
+        internal static void BeginFrame() => Controls.Clear();
         public static void Press(string text) => pressed.Add(text);
         public static bool Button(string text)
         {

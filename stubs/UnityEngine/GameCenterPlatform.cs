@@ -3,13 +3,13 @@ using System;
 
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    public class GameCenterPlatform : Local
+    public static class GameCenterPlatform
     {
         public static void ShowDefaultAchievementCompletionBanner(bool value) { }
-        public static void ShowLeaderboardUI(string leaderboardID, TimeScope timeScope) => new Local().ShowLeaderboardUI(leaderboardID);
+        public static void ShowLeaderboardUI(string leaderboardID, TimeScope timeScope) => Social.Active.ShowLeaderboardUI(leaderboardID);
         public static void ResetAllAchievements(Action<bool> callback)
         {
-            Achievements.Clear();
+            Local.Achievements.Clear();
             callback(true);
         }
     }

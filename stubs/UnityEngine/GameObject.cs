@@ -61,9 +61,7 @@ namespace UnityEngine
         public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default; }
         public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
         public Component GetComponent(string type) { foreach (Component c in components) if (c.GetType().Name == type) return c; return null; }
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -75,11 +73,6 @@ namespace UnityEngine
             if (!includeInactive && !activeInHierarchy) return;
             list.AddRange(components.OfType<T>());
             foreach (Transform child in transform.children) child.gameObject.Collect(list, includeInactive);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-            return default;
         }
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -95,18 +88,7 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public static GameObject Find(string name)
-        {
-            if (!name.Contains('/')) return EngineLoop.objects.Find(o => o.name == name && o.activeInHierarchy && !o.destroyed);
-            string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject root in EngineLoop.Roots)
-            {
-                if (root.name != parts[0] || !root.activeInHierarchy) continue;
-                Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
-        }
+        public static GameObject Find(string name) => EngineLoop.objects.Find(o => o.name == name && o.activeInHierarchy && !o.destroyed);
 
         internal override void DestroyNow()
         {

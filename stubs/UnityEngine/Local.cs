@@ -1,23 +1,20 @@
-// Stand-in for UnityEngine.SocialPlatforms.Local (Unity engine): the local platform; the user signs in when asked,
+// Stand-in for UnityEngine.SocialPlatforms.Local (Unity engine): the local platform and its user; the user signs in when asked,
 // the best score per leaderboard and the achievement progress are kept in memory and printed by the Show...UI calls.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public class Local : ISocialPlatform, ILocalUser
+    public class Local
     {
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
         public static readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
         public bool authenticated { get; private set; }
         public string id => "local";
-        public string userName => "Local user";
-        public ILocalUser localUser => this;
         public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            long old;
-            if (!Scores.TryGetValue(board, out old) || score > old) Scores[board] = score;
+            if (!Scores.TryGetValue(board, out long old) || score > old) Scores[board] = score;
             callback(true);
         }
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
@@ -30,10 +27,7 @@ namespace UnityEngine.SocialPlatforms
             Debug.Log("Achievements: " + Achievements.Count);
             foreach (var a in Achievements) Debug.Log("  " + a.Key + " " + a.Value + "%");
         }
-        public void ShowLeaderboardUI(string board)
-        {
-            long s;
-            Debug.Log("Leaderboard " + board + ": " + (Scores.TryGetValue(board, out s) ? userName + " " + s : "no scores"));
-        }
+        public void ShowLeaderboardUI(string board) =>
+            Debug.Log("Leaderboard " + board + ": " + (Scores.TryGetValue(board, out long s) ? "Local user " + s : "no scores"));
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
-        internal bool Has(string name) => FindMethod(GetType(), name) != null;
-
         // Calls a message method if this behaviour has it; an IEnumerator result runs as a coroutine.
         internal bool Call(string name, object arg = null)
         {
@@ -33,7 +31,6 @@ namespace UnityEngine
                 if (r is IEnumerator e) StartCoroutine(e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
-            catch (ArgumentException ex) { Debug.LogException(ex); }
             return true;
         }
 
@@ -54,28 +51,15 @@ namespace UnityEngine
             if (awoken && enabledSelf && go.running) Call("OnDisable");
             if (awoken) Call("OnDestroy");
             StopAllCoroutines();
-            CancelInvoke();
+            EngineLoop.invokes.RemoveAll(i => i.owner == this);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = FindMethod(GetType(), methodName);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return EngineLoop.StartCoroutine(this, routine, methodName);
-        }
+        public Coroutine StartCoroutine(string methodName) => EngineLoop.StartCoroutine(this, (IEnumerator)FindMethod(GetType(), methodName).Invoke(this, null), methodName);
         public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.owner == this && c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
 
         public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, name = methodName, due = Time.time + time });
-        public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.name == methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.invokes.Exists(i => i.owner == this && i.name == methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

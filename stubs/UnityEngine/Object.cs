@@ -15,25 +15,16 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object u ? this == u : o == null && !this;
         public override int GetHashCode() => id;
-        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         internal virtual void DestroyNow() => destroyed = true;
-        internal Object Copy() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (Destroyable(obj)) EngineLoop.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (Destroyable(obj)) obj.DestroyNow(); }
-        static bool Destroyable(Object o)
-        {
-            if ((o as GameObject ?? (o as Component)?.gameObject)?.live != false) return o;
-            Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-            return false;
-        }
+        public static void Destroy(Object obj, float t) => EngineLoop.ScheduleDestroy(obj, t);
+        public static void DestroyImmediate(Object obj) { if (obj) obj.DestroyNow(); }
         public static void DontDestroyOnLoad(Object target)
         {
             // A scene is one prefab: an object inside it is kept as the scene-level object holding it, made a root.
-            Transform t = (target as GameObject ?? (target as Component)?.gameObject)?.transform;
-            if (!t) return;
+            Transform t = (target as GameObject ?? ((Component)target).gameObject).transform;
             while (t.parent != null && !t.parent.gameObject.scene) t = t.parent;
             t.parent = null;
             t.gameObject.keepOnLoad = true;
@@ -41,7 +32,5 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation);
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
     }
 }

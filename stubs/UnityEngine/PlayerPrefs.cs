@@ -10,7 +10,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store store = new Store();
@@ -30,13 +29,11 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out int v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => S.floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetInt(string key, int value) { DeleteKey(key); store.ints[key] = value; }
-        public static void SetFloat(string key, float value) { DeleteKey(key); store.floats[key] = value; }
         public static void SetString(string key, string value) { DeleteKey(key); store.strings[key] = value; }
-        public static bool HasKey(string key) => S.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
-        public static void DeleteKey(string key) { S.ints.Remove(key); store.floats.Remove(key); store.strings.Remove(key); }
+        public static bool HasKey(string key) => S.ints.ContainsKey(key) || store.strings.ContainsKey(key);
+        public static void DeleteKey(string key) { S.ints.Remove(key); store.strings.Remove(key); }
         public static void DeleteAll() { _ = S; store = new Store(); }
         public static void Save() { if (filePath != null) File.WriteAllText(filePath, JsonSerializer.Serialize(S)); }
 

@@ -1,8 +1,5 @@
-// Stand-in for UnityEngine.Rect (Unity engine): a rectangle by position and size.
+// Stand-in for UnityEngine.Rect (Unity engine): a rectangle; the game only declares fields of it.
 namespace UnityEngine
 {
-    public struct Rect
-    {
-        public float x, y, width, height;
-    }
+    public struct Rect { }
 }

@@ -5,6 +5,6 @@ namespace UnityEngine
     {
         Material m;
         public int sortingOrder;
-        public Material material { get => m ?? (m = new Material()); set => m = value; }
+        public Material material { get => m ??= new Material(); set => m = value; }
     }
 }

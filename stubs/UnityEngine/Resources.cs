@@ -16,16 +16,10 @@ namespace UnityEngine
             if (File.Exists(file + ".json"))
                 o = Prefab.Load(File.ReadAllText(file + ".json"), root => cache[path] = root);
             else if (File.Exists(file + ".txt"))
-                o = cache[path] = new TextAsset(File.ReadAllBytes(file + ".txt")) { name = Path.GetFileName(path) };
+                o = cache[path] = new TextAsset(File.ReadAllText(file + ".txt")) { name = Path.GetFileName(path) };
             return o;
         }
 
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path, Type type)
-        {
-            Object o = Load(path);
-            if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            return type.IsInstanceOfType(o) ? o : null;
-        }
+        public static T Load<T>(string path) where T : Object => Load(path) as T;
     }
 }

@@ -6,8 +6,8 @@ namespace UnityEngine
 {
     public static class Social
     {
-        public static ISocialPlatform Active { get; set; } = new Local();
-        public static ILocalUser localUser => Active.localUser;
+        public static Local Active { get; set; } = new Local();
+        public static Local localUser => Active;
         public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Active.ReportProgress(achievementID, progress, callback);
         public static void ShowAchievementsUI() => Active.ShowAchievementsUI();

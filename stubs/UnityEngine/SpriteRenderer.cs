@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.SpriteRenderer (Unity engine): the sprite and tint it would draw.
+// Stand-in for UnityEngine.SpriteRenderer (Unity engine): the sprite it would draw.
 namespace UnityEngine
 {
     public class SpriteRenderer : Renderer

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.SocialPlatforms.TimeScope (Unity engine): the period a leaderboard shows.
 namespace UnityEngine.SocialPlatforms
 {
-    public enum TimeScope { Today, Week, AllTime }
+    public enum TimeScope { AllTime }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform (Unity engine): hierarchy, local/world position (parents' positions and scales, no rotation), scale, rotation.
+// Stand-in for UnityEngine.Transform (Unity engine): hierarchy, local/world position (parents' positions and scales, no rotation), scale, local rotation.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -12,15 +12,11 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-        internal Transform() { }
-
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;
             Vector3 pos = position, scale = lossyScale;
-            Quaternion rot = rotation;
             bool was = go.running;
             parentT?.children.Remove(this);
             parentT = p;
@@ -29,7 +25,6 @@ namespace UnityEngine
             {
                 position = pos;
                 localScale = Div(scale, p == null ? Vector3.one : p.lossyScale);
-                rotation = rot;
             }
             if (was != go.running) go.ActiveChanged(!was);
         }
@@ -40,24 +35,14 @@ namespace UnityEngine
             set => localPosition = parentT == null ? value : Div(value - parentT.position, parentT.lossyScale);
         }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-        public Quaternion rotation
-        {
-            get => parentT == null ? localRotation : parentT.rotation * localRotation;
-            set => localRotation = parentT == null ? value : Inverse(parentT.rotation) * value;
-        }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
-        static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-        public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
-        public Transform Find(string name)
+        public Transform FindChild(string name)
         {
             Transform t = this;
             foreach (string part in name.Split('/'))
@@ -67,15 +52,12 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string name) => Find(name);
 
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentT == null) return;
             parentT.children.Remove(this);
             parentT.children.Insert(System.Math.Clamp(index, 0, parentT.children.Count), this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
     }
 }

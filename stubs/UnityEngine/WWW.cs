@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW (Unity engine): real HTTP, answered within the frame that first asks for it, (GET, or POST of a urlencoded WWWForm) through HttpClient; GAME_HOSTS ("name[:port]=addr:port;...") redirects hosts.
+// Stand-in for UnityEngine.WWW (Unity engine): real HTTP (GET, or POST of a WWWForm) through HttpClient; GAME_HOSTS ("name[:port]=addr:port;...") redirects hosts.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -13,27 +13,23 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient();
         // Requests go out one after another in the order made, so runs are repeatable.
         static Task last = Task.CompletedTask;
-        volatile bool done;
-        byte[] data;
-        readonly string url;
-        public string error { get; private set; }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         readonly Task task;
+        byte[] data;
+        public string error { get; private set; }
+        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
         // The answer is awaited (10 s at most) when first looked at, so runs don't depend on the wall clock.
-        public bool isDone => task.Wait(10000) && done;
+        public bool isDone => task.Wait(10000);
         bool IEngineWait.keepWaiting => !isDone;
         public byte[] bytes => isDone && data != null ? data : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
 
-        public WWW(string url) : this(url, null) { }
-        public WWW(string url, WWWForm form)
+        public WWW(string url, WWWForm form = null)
         {
-            this.url = url;
-            var postData = form?.data;
-            lock (client) task = last = last.ContinueWith(_ => Send(postData)).Unwrap();
+            byte[] postData = form?.data;
+            task = last = last.ContinueWith(_ => Send(url, postData)).Unwrap();
         }
 
-        async Task Send(byte[] postData)
+        async Task Send(string url, byte[] postData)
         {
             try
             {
@@ -48,8 +44,6 @@ namespace UnityEngine
                     data = await resp.Content.ReadAsByteArrayAsync();
                     var status = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                     responseHeaders["STATUS"] = "HTTP/" + resp.Version + " " + status;
-                    foreach (var h in resp.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                    foreach (var h in resp.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
                     if (!resp.IsSuccessStatusCode) error = status;
                 }
             }
@@ -57,7 +51,6 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
-            done = true;
         }
 
         static Uri MapHost(string url)
