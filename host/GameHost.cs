@@ -98,7 +98,7 @@ public class GameHost
         return path;
     }
 
-    // The screen: active objects with their labels and sprites, and the IMGUI controls.
+    // The screen: active objects with their labels and sprites, the IMGUI controls and the addresses opened.
     public static string Show()
     {
         var text = new System.Text.StringBuilder();
@@ -113,6 +113,7 @@ public class GameHost
             text.AppendLine();
         }
         foreach (var control in GUILayout.Controls) text.AppendLine("gui: " + control);
+        foreach (var url in Application.openedURLs) text.AppendLine("opened: " + url);
         return text.ToString();
     }
 }

@@ -27,12 +27,9 @@ public class BoardTests
     [Fact]
     public void PlayingAPathScoresAndSpendsAMove()
     {
-        var host = TestGame.Start();
+        var host = TestGame.PlayFirstLevel();
         try
         {
-            host.Wait(2);
-            host.Execute("click Play");
-            host.Wait(2);
             var g = The.gameLogic;
             var cells = g.cells.Cast<Cell>().ToList();
             var pair = (from a in cells from b in cells

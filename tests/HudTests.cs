@@ -9,12 +9,9 @@ public class HudTests
     [Fact]
     public void LevelHudShowsGoalAndLimitAndFollowsPlay()
     {
-        var host = TestGame.Start();
+        var host = TestGame.PlayFirstLevel();
         try
         {
-            host.Wait(2);
-            host.Execute("click Play");
-            host.Wait(2);
             Assert.Equal("1", Label("Gui/Level"));
             Assert.Equal("0/1530", Label("Gui/Scores/Label"));
             Assert.Equal("20", Label("Gui/Moves/Label"));

@@ -15,12 +15,9 @@ public class PopupTests
     [Fact]
     public void QuitButtonShowsTheGoalAndEndGameLosesTheLevel()
     {
-        var host = TestGame.Start();
+        var host = TestGame.PlayFirstLevel();
         try
         {
-            host.Wait(2);
-            host.Execute("click Play");
-            host.Wait(2);
             host.Execute("click Gui/Quit");
             Assert.Equal("Score 1530 points", Popup<QuitMissionPopup>().text.text);
             host.Execute("click QuitMissionPopup(Clone)/Close");

@@ -18,12 +18,9 @@ public class ProgressTests
     [Fact]
     public void WinningLevelOneRecordsItAndOffersLevelTwo()
     {
-        var host = TestGame.Start();
+        var host = TestGame.PlayFirstLevel();
         try
         {
-            host.Wait(2);
-            host.Execute("click Play");
-            host.Wait(2);
             The.gameLogic.AddScoreNoMult(3060, The.gameLogic.gameObject, ColorKind.Random);
             host.Wait(2);
             Assert.True(ProgressLogic.IsLevelCompleted(L(1)));

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -10,13 +9,17 @@ public class StartTests
         try
         {
             host.Wait(2);
+            Assert.True(Saves.isReady);
             Assert.NotNull(GameHost.Find("MainMenu/Play"));
             host.Execute("click Play");
             host.Wait(2);
             Assert.Equal(1, The.level.Index);
             Assert.Equal(Campaign.FirstCampaign, The.level.Campaign);
-            Assert.NotNull(GameHost.Find("Game/Board/0x0 Normal Yellow2 0") ?? GameHost.Find("Game/Board"));
-            Assert.Contains("Moves", GameHost.Show());
+            Assert.Null(GameHost.Find("MainMenu"));
+            var screen = GameHost.Show().Replace("\r", "");
+            Assert.Matches(@"\n    0x0 Normal \w+ \d+\n", screen);
+            Assert.NotNull(GameHost.Find("Gui/Moves"));
+            Assert.NotNull(GameHost.Find("Gui/Boosters/AddMoves"));
         }
         finally { host.Stop(); }
     }

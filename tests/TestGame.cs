@@ -55,4 +55,14 @@ public static class TestGame
         host.Start(null);
         return host;
     }
+
+    /// <summary>A fresh game with level 1 loaded through the menu's Play button.</summary>
+    public static GameHost PlayFirstLevel()
+    {
+        var host = Start();
+        host.Wait(2);
+        host.Execute("click Play");
+        host.Wait(2);
+        return host;
+    }
 }
