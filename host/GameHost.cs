@@ -26,6 +26,8 @@ public class GameHost
         EngineLoop.RegisterScene(2, "Level", "Game");
         EngineLoop.RegisterScene(3, "Map", "MainMenu");
         Application.LoadLevel(1);
+        // The scene loads in the first frame; its scripts start in the second.
+        Frame();
         Frame();
     }
 
