@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +9,9 @@ public class MainMenuUi : MonoBehaviour
     static MainMenuUi instance;
     public UILabel progressLabel;
     public Transform analyticsStartup;
+    public GameObject checkedLevelButton;
+    public GameObject uncheckedLevelButton;
+    public GameObject editorButton;
 
     void Awake()
     {
@@ -19,6 +23,9 @@ public class MainMenuUi : MonoBehaviour
     void Start()
     {
         HideProgress();
+        NGUITools.SetActive(checkedLevelButton, The.setup.editorEnabled);
+        NGUITools.SetActive(uncheckedLevelButton, The.setup.editorEnabled);
+        NGUITools.SetActive(editorButton, The.setup.editorEnabled && ScenesLogic.CanLoadEditor());
         if (The.gameKind == GameKind.Dev) The.gameKind = GameKind.Campaign;
         IntegrationCallbacks.OnPaymentSystemInit = () => Debug.Log("Payment service ready: " + The.paymentService.GetType());
         IntegrationCallbacks.OnProgressReady = () => Debug.Log("Saves ready: " + The.progress.GetDescription());
@@ -27,7 +34,44 @@ public class MainMenuUi : MonoBehaviour
 
     public void Play()
     {
+        StartCoroutine(PlayWhenSavesReady());
+    }
+
+    // A press before the saves are ready (IntegrationCallbacks.OnProgressReady) waits for them.
+    IEnumerator PlayWhenSavesReady()
+    {
+        while (!Saves.isReady) yield return null;
         ScenesLogic.LoadMapOrGame();
+    }
+
+    public void SignIn()
+    {
+        LoginPopup.ShowPopup();
+    }
+
+    public void BuyGold()
+    {
+        BuyGoldScreenNew.ShowPopup();
+    }
+
+    public void BuyStars()
+    {
+        BuyStarsScreenPopup.ShowPopup();
+    }
+
+    public void LoadUnCheckedLevel()
+    {
+        ScenesLogic.LoadUnCheckedLevelButton();
+    }
+
+    public void LoadCheckedLevel()
+    {
+        ScenesLogic.LoadCheckedLevelButton();
+    }
+
+    public void LoadEditor()
+    {
+        ScenesLogic.LoadEditorButton();
     }
 
     public static void SetProgress(float progress)

@@ -9,6 +9,7 @@ public class MissionPopup : IngamePopup
     public UILabel title;
     public UILabel text;
     public GameObject playButton;
+    public GameObject leaderboardButton;
     public Minimap minimap;
     LevelConfig level;
 
@@ -20,11 +21,17 @@ public class MissionPopup : IngamePopup
         popup.text.text = level.GetShortTargetText();
         popup.minimap.SetLevelConfig(level);
         NGUITools.SetActive(popup.playButton, play);
+        NGUITools.SetActive(popup.leaderboardButton, Integration.EnabledLeaderboards());
     }
 
     public void Play()
     {
         Close();
         ScenesLogic.LoadLevel(level);
+    }
+
+    public void ShowLeaderboard()
+    {
+        Integration.ShowLeaderboard(level.Campaign, level.Index);
     }
 }

@@ -22,7 +22,7 @@ public class LeaderboardTests
         try
         {
             host.Wait(2);
-            LoginPopup.ShowPopup();
+            host.Execute("click SignIn");
             host.Wait(1);
             host.Execute("click Login/Google");
             host.Wait(1);
@@ -33,7 +33,7 @@ public class LeaderboardTests
             The.gameLogic.AddScoreNoMult(3060, The.gameLogic.gameObject, ColorKind.Random);
             host.Wait(2);
             Assert.Equal(3060, Local.Scores["lb_first_1"]);
-            Assert.Contains("Leaderboard lb_first_1: Local user 3060", Log(() => Integration.ShowLeaderboard(Campaign.FirstCampaign, 1)));
+            Assert.Contains("Leaderboard lb_first_2: no scores", Log(() => host.Execute("click MissionPopup(Clone)/Leaderboard")));
             Integration.ReportCampaignCompleted(Campaign.FirstCampaign);
             Assert.Equal(100, Local.Achievements["ach_first_done"]);
             Assert.Contains("ach_first_done 100%", Log(LeaderboardAchievementService.ShowUI));

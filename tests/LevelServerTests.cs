@@ -24,7 +24,8 @@ public class LevelServerTests
         Publish();
         try
         {
-            ScenesLogic.LoadUnCheckedLevelButton(); host.Wait(0.5f);
+            Assert.Null(GameHost.Find("MainMenu/Editor"));
+            host.Execute("click UncheckedLevel"); host.Wait(0.5f);
             Assert.Contains("not been checked", GameHost.Show());
             Run("click ConfirmPopup(Clone)/Yes");
             Assert.Equal((GameKind.RandomServerLevel, "Ann", 21, 0), (The.gameKind, The.level.author, The.gameLogic.TotalNoOfChocolate, ProgressLogic.GetTotalCompletedLevelsCount(The.progress)));
@@ -44,7 +45,8 @@ public class LevelServerTests
         try
         {
             ServerLevels.admin = admin;
-            ServerLevels.PlayRandomLevel(false); host.Wait(1);
+            Run("click UncheckedLevel");
+            Run("click ConfirmPopup(Clone)/Yes");
             Run("press Mark as checked");
             Run("press 3");
             Assert.Equal("\nok", ServerLevels.error);

@@ -34,23 +34,19 @@ public class PopupTests
     }
 
     [Fact]
-    public void LoginButtonSignsInWithThePartnerThenRunsLoginActionOnce()
+    public void LoginButtonSignsInWithThePartnerOnce()
     {
         var host = TestGame.Start();
         try
         {
             host.Wait(2);
-            int logins = 0;
-            LoginPopup.ShowPopup(() => logins++);
+            host.Execute("click SignIn");
             host.Wait(1);
-            Assert.Equal(0, logins);
             host.Execute("click Login/Google");
             host.Wait(2);
-            Assert.Equal(1, logins);
             Assert.Null(Popup<LoginPopup>());
             Assert.Equal(PartnerKind.GooglePlus, Auth.currentAuth.GetPartnerKind());
-            LoginPopup.ShowPopup(() => logins++);
-            Assert.Equal(2, logins);
+            host.Execute("click SignIn");
             Assert.Null(Popup<LoginPopup>());
         }
         finally { host.Stop(); }

@@ -33,14 +33,14 @@ public class RubyTests
             host.Wait(2);
             host.Execute("click SmallItemPopup(Clone)/Close");
             Assert.Equal(15, Rubies);
-            BuyGoldScreenNew.ShowPopup(2500);
+            host.Execute("click Gold");
             host.Wait(1);
-            Assert.Equal("3 [ruby]", Text("BuyGoldScreenNew(Clone)/Rubies"));
+            Assert.Equal("1 [ruby]", Text("BuyGoldScreenNew(Clone)/Rubies"));
             Assert.Equal("Exchange rubies", Text("BuyGoldScreenNew(Clone)/Exchange/Label"));
             host.Execute("click BuyGoldScreenNew(Clone)/Exchange");
-            Assert.Equal(12, Rubies);
-            Assert.Equal(3000, ProgressLogic.GetCurrentGold());
-            Assert.Equal("You got 3000 gold!", Text("SmallItemPopup(Clone)/Text"));
+            Assert.Equal(14, Rubies);
+            Assert.Equal(1000, ProgressLogic.GetCurrentGold());
+            Assert.Equal("You got 1000 gold!", Text("SmallItemPopup(Clone)/Text"));
             Assert.NotNull(GameHost.Find("BuyGoldScreenNew(Clone)"));
             host.Execute("click SmallItemPopup(Clone)/Close");
             host.Wait(0.5f);
@@ -97,20 +97,25 @@ public class RubyTests
     [Fact]
     public void StarPacksAnswerAfterTheFade()
     {
-        Fresh(30);
-        BuyStarsScreenPopup.ShowPopup();
-        EngineLoop.Step(0.01f);
-        var pack = GameHost.Find("BuyStarsScreenPopup(Clone)").GetComponent<BuyStarsScreenPopup>().buyGold[2];
-        EngineLoop.Run(0.45f);
-        Assert.True(pack.activeSelf);
-        pack.SendMessage("OnClick");
-        Assert.Null(GameHost.Find("BuyScreenNew(Clone)"));
-        EngineLoop.Run(1);
-        Assert.Equal("9 [star]", Text("Pack2/Money"));
-        Assert.Equal("+1 [star]", Text("Pack2/BonusButton/BonusLabel"));
-        Click("Pack0");
-        Assert.Equal("You got 2 stars!", Text("SmallItemPopup(Clone)/Text"));
-        Assert.Equal(20, Rubies);
+        var host = TestGame.Start();
+        try
+        {
+            host.Wait(2);
+            host.Execute("click SmallItemPopup(Clone)/Close");
+            host.Execute("click Stars");
+            var pack = GameHost.Find("BuyStarsScreenPopup(Clone)").GetComponent<BuyStarsScreenPopup>().buyGold[2];
+            host.Wait(0.45f);
+            Assert.True(pack.activeSelf);
+            pack.SendMessage("OnClick");
+            Assert.Null(GameHost.Find("BuyScreenNew(Clone)"));
+            host.Wait(1);
+            Assert.Equal("9 [star]", Text("Pack2/Money"));
+            Assert.Equal("+1 [star]", Text("Pack2/BonusButton/BonusLabel"));
+            Click("Pack0");
+            Assert.Equal("You got 2 stars!", Text("SmallItemPopup(Clone)/Text"));
+            Assert.Equal(5, Rubies);
+        }
+        finally { host.Stop(); }
     }
 
     [Fact]

@@ -8,11 +8,10 @@ public class StartTests
         var host = TestGame.Start();
         try
         {
-            host.Wait(2);
-            Assert.True(Saves.isReady);
-            Assert.NotNull(GameHost.Find("MainMenu/Play"));
+            Assert.False(Saves.isReady);
             host.Execute("click Play");
             host.Wait(2);
+            Assert.True(Saves.isReady);
             Assert.Equal(1, The.level.Index);
             Assert.Equal(Campaign.FirstCampaign, The.level.Campaign);
             Assert.Null(GameHost.Find("MainMenu"));
