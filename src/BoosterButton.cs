@@ -187,6 +187,8 @@ public class BoosterButton : MonoBehaviour
 
     void OnClick()
     {
+        if (!IsSpellAvailable(spell))
+            return;
         AnimateButton();
         The.gameLogic.UnCastBooster();
         if (GetSpellCount() > 0)

@@ -1,20 +1,26 @@
+using System;
+
 /// <summary>
 /// The bonuses after sign-in and the player's boosters (in the save; start counts from SpellSetup).
 /// </summary>
 public static class GlobalLogic
 {
     /// <summary>
-    /// Grants the bonuses due and shows the rubies got in one popup.
+    /// Grants the bonuses due (the VIP rubies once a UTC day) and shows the rubies got in one popup.
     /// </summary>
     public static void ShowGiftsAndBonusesPopup()
     {
         int before = Wealth.Get(WealthType.RUBIES);
         BonusSetup.GrantRegistrationBonusIfAvailable();
         BonusSetup.GrantChainedBonusIfAvailable();
-        if (GlobalSetup.IsVipEnabled() && Wealth.IsPremiumAccount()) {
-            BonusSetup.ProcessAndGetPremiumBonuses();
-        }
         var history = BonusSetupAbstract.GetBonusHistory();
+        var vipId = BonusSetup.GetBonus(BonusKind.VipBonusRubies).bonusId;
+        var vip = history.GetHistory(vipId);
+        if (GlobalSetup.IsVipEnabled() && Wealth.IsPremiumAccount() && (vip == null || vip.lastUsed.Date != DateTime.UtcNow.Date)) {
+            BonusSetup.ProcessAndGetPremiumBonuses();
+            history.AddHistory(vipId, new BonusHistory(DateTime.UtcNow, 0));
+            BonusSetupAbstract.SetHistoryInPrefs(history);
+        }
         foreach (var bonus in Auth.loginData.bonuses) {
             bonus.Process(history);
         }
@@ -31,12 +37,12 @@ public static class GlobalLogic
     }
 
     /// <summary>
-    /// The spells the level's campaign lists in SpellSetup.
+    /// The spells the level's campaign lists in SpellSetup that can be cast on this level.
     /// </summary>
     public static bool IsSpellAvailable(SpellKind spell)
     {
         DictionaryFixed<SpellKind, int> spells;
-        return The.spellSetup.AvailableSpells.TryGetValue(CurrentCampaign(), out spells) && spells.ContainsKey(spell);
+        return The.spellSetup.AvailableSpells.TryGetValue(CurrentCampaign(), out spells) && spells.ContainsKey(spell) && CanCastNow(spell);
     }
 
     /// <summary>

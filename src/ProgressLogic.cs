@@ -572,6 +572,8 @@ public static class ProgressLogic
   {
     if (!IsLevelCompleted(level))
       return;
+    var levelProgress = GetLevelProgress(level.Campaign, level.Index);
+    levelProgress.MaxScores = Mathf.Max(levelProgress.MaxScores, level.GetNeededScoreFor(Math.Min(3, GetStars(level) + leftAmount)));
   }
 
   public static void AddGold(int amount)

@@ -39,6 +39,21 @@ public class BonusTests
     }
 
     [Fact]
+    public void VipRubiesComeOnceADay()
+    {
+        TestGame.Reset();
+        Wealth.playerWealth.GiveEnchant(WealthType.PREMIUM_ACCOUNT);
+        GlobalLogic.ShowGiftsAndBonusesPopup();
+        GlobalLogic.ShowGiftsAndBonusesPopup();
+        Assert.Equal(115, Rubies);
+        var holder = BonusSetupAbstract.GetBonusHistory();
+        holder.AddHistory("vipBonusRubies", new BonusHistory(DateTime.UtcNow.AddDays(-1), 0));
+        BonusSetupAbstract.SetHistoryInPrefs(holder);
+        GlobalLogic.ShowGiftsAndBonusesPopup();
+        Assert.Equal(215, Rubies);
+    }
+
+    [Fact]
     public void RegistrationBonusIsGrantedOnce()
     {
         TestGame.Reset();

@@ -39,13 +39,24 @@ public class BoosterTests
             host.Wait(2);
             var screen = GameHost.Show();
             Assert.Contains("AddMoves\n        Icon [BoosterAddMoves]\n        Count \"3\"\n        Charged", screen.Replace("\r", ""));
-            Assert.Contains("Icon [BoosterTimeFreeze0]", screen);
+            Assert.Contains("TimeFreeze\n        Disabled [BoosterDisabled]", screen.Replace("\r", ""));
             Assert.DoesNotContain("AddTime", screen);
             host.Execute("click Boosters/AddMoves");
             Assert.Equal("25", GameHost.Find("Gui/Moves/Label").GetComponent<UILabel>().text);
             Assert.Equal("2", GameHost.Find("Boosters/AddMoves/Count").GetComponent<UILabel>().text);
         }
         finally { host.Stop(); }
+    }
+
+    [Fact]
+    public void ABoosterThatCannotBeCastOnTheLevelIsNotSold()
+    {
+        Load(Board, SpellKind.TimeFreeze);
+        Assert.False(GlobalLogic.IsSpellAvailable(SpellKind.TimeFreeze));
+        Click(SpellKind.TimeFreeze);
+        Assert.Null(Popup<BuySpellPopup>());
+        Assert.Null(Popup<SpellPopup>());
+        Assert.Equal(1, GlobalLogic.GetBoosterCount(SpellKind.TimeFreeze));
     }
 
     [Fact]

@@ -34,6 +34,15 @@ public class PopupTests
     }
 
     [Fact]
+    public void QuitPopupShowsTheMonsterPicture()
+    {
+        TestGame.Reset();
+        The.level = CampaignConfig.GetCampaign(Campaign.FirstCampaign).Levels[0];
+        QuitMissionPopup.ShowPopup(The.level);
+        Assert.Equal("VersusSmallApprentice", Popup<QuitMissionPopup>().unitTexture.sprite2D.name);
+    }
+
+    [Fact]
     public void LoginButtonSignsInWithThePartnerThenRunsLoginActionOnce()
     {
         var host = TestGame.Start();

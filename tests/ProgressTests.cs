@@ -55,6 +55,19 @@ public class ProgressTests
     }
 
     [Fact]
+    public void BoughtStarsRaiseTheCompletedLevels()
+    {
+        Fresh();
+        Wealth.playerWealth.AddLocally(WealthType.RUBIES, 25, TransactionType.Bonus, System.DateTime.UtcNow);
+        ProgressLogic.SetLevelCompletedRaw(First, 1, 1530);
+        ProgressLogic.SetLevelCompletedRaw(First, 2, 99999);
+        Assert.True(Integration.ConvertRubiestoStarsWithBonus(5));
+        Assert.Equal(3060, ProgressLogic.GetLevelProgress(First, 1).MaxScores);
+        Assert.Equal(99999, ProgressLogic.GetLevelProgress(First, 2).MaxScores);
+        Assert.Equal(6, ProgressLogic.GetTotalStars());
+    }
+
+    [Fact]
     public void LevelsUnlockOneAfterAnotherUpToTheGamesEnd()
     {
         Fresh();

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources (Unity engine): loads Resources/<path>.txt as TextAsset and Resources/<path>.json as a prefab template.
+// Stand-in for UnityEngine.Resources (Unity engine): loads Resources/<path>.txt as TextAsset, Resources/<path>.json as a prefab template and Resources/<path>.png (blank placeholder art) as a Sprite.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +17,8 @@ namespace UnityEngine
                 o = Prefab.Load(File.ReadAllText(file + ".json"), root => cache[path] = root);
             else if (File.Exists(file + ".txt"))
                 o = cache[path] = new TextAsset(File.ReadAllText(file + ".txt")) { name = Path.GetFileName(path) };
+            else if (File.Exists(file + ".png"))
+                o = cache[path] = new Sprite { name = Path.GetFileName(path) };
             return o;
         }
 
