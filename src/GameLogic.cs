@@ -369,6 +369,7 @@ public class GameLogic : MonoBehaviour
         StopHint();
         if (!CanTouch() || candy.Cell == null) { return; }
         if (pendingSpell != SpellKind.None) { CastOn(candy); }
+        else if (!candy.CanBeActivatedOne() && !candy.CanBeActivated(candy)) { SoundUtils.PlaySound(SoundFxManager.instance.FailToMatch); }
         else if (candy.CanBeActivated() && candy.IsUnlockedAndReadyOnProgress())
         {
             path.Clear();
@@ -569,6 +570,11 @@ public class GameLogic : MonoBehaviour
         ended = true;
         ResetTargets();
         SoundUtils.PlaySound(SoundFxManager.instance.WinGame);
+        for (var left = MoveLimit - passedMoves; left > 0; left--)
+        {
+            AddScoreNoMult(ScoresSetup.SugarChashMove, gameObject, ColorKind.Random);
+            SoundUtils.PlaySound(SoundFxManager.instance.MovesBonus);
+        }
         if (The.level.Campaign != Campaign.None)
         {
             ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score);

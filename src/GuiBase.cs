@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -92,9 +93,16 @@ public static class GuiBase
 
     /// <summary>
     /// Offers to play the given campaign level (MissionPopup); past the last level the game is complete.
+    /// At the end of a level the game goes back to the map first and the offer opens there.
     /// </summary>
     public static void ShowReplayThisLevelPopup(CampaignLevelIndex index, Action onClose)
     {
+        if (The.gameLogic)
+        {
+            ScenesLogic.QuitGame();
+            Integration.StartCoroutine(ShowOnMap(index, onClose));
+            return;
+        }
         var levels = CampaignConfig.GetCampaign(index.campaign).Levels;
         if (index.levelIndex > levels.Count)
         {
@@ -104,5 +112,17 @@ public static class GuiBase
         {
             MissionPopup.ShowPopup(levels[index.levelIndex - 1], onClose, true);
         }
+    }
+
+    /// <summary>
+    /// The level's scene goes when the map's scene activates; the offer opens then.
+    /// </summary>
+    static IEnumerator ShowOnMap(CampaignLevelIndex index, Action onClose)
+    {
+        while (The.gameLogic)
+        {
+            yield return null;
+        }
+        ShowReplayThisLevelPopup(index, onClose);
     }
 }

@@ -24,6 +24,8 @@ public class MissionPopup : IngamePopup
 
     public void Play()
     {
+        // The level loads at once: what onClose opens is for a player who stays.
+        onClose = null;
         Close();
         ScenesLogic.LoadLevel(level);
     }

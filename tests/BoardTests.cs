@@ -9,7 +9,8 @@ public class BoardTests
     internal static GameHost Level(string rows, string head = "win=Scores\nscore=99999\nmoves=20")
     {
         TestGame.Reset();
-        EngineLoop.RegisterScene(2, "Level", "Game");
+        EngineLoop.RegisterScene(2, "Level", "Game"); EngineLoop.RegisterScene(3, "Map", "MainMenu");
+        Integration.Init();
         The.progress = Progress.CreateDefaultSave();
         var level = new GameObject("L").AddComponent<LevelConfig>();
         UnityEngine.Object.DontDestroyOnLoad(level.gameObject);
@@ -108,8 +109,18 @@ public class BoardTests
         host.Execute("touch 0 0 1 0");
         host.Wait(2);
         Assert.True(The.gameLogic.ended);
-        Assert.Equal(40, ProgressLogic.GetLevelProgress(Campaign.FirstCampaign, 1).MaxScores);
-        Assert.Equal("Level 2", Label("MissionPopup(Clone)/Title"));
+        Assert.Equal(4040, ProgressLogic.GetLevelProgress(Campaign.FirstCampaign, 1).MaxScores);
+        Assert.Equal((3, "Level 2"), (Application.loadedLevel, Label("MissionPopup(Clone)/Title")));
+    }
+
+    [Fact]
+    public void EachMoveLeftAddsItsBonusSoAWinWithNoPointsCompletesTheLevel()
+    {
+        var host = Level("N1 K N2|N2 N3 N1|N3 L N2", "win=DestroyTargetItems\ntargets=Lock:0:1\nmoves=5");
+        host.Execute("touch 1 0");
+        host.Wait(2);
+        Assert.Equal(4 * ScoresSetup.SugarChashMove, ProgressLogic.GetLevelProgress(Campaign.FirstCampaign, 1).MaxScores);
+        Assert.True(ProgressLogic.IsLevelCompleted(The.level));
     }
 
     [Theory]
@@ -123,7 +134,19 @@ public class BoardTests
         host.Wait(2);
         Assert.True(The.gameLogic.ended);
         Assert.Equal(1, ProgressLogic.GetLevelProgress(Campaign.FirstCampaign, 1).TimesFailed);
-        Assert.Equal("Level 1", Label("MissionPopup(Clone)/Title"));
+        Assert.Equal((3, "Level 1"), (Application.loadedLevel, Label("MissionPopup(Clone)/Title")));
+    }
+
+    [Theory]
+    [InlineData("L", "Lock")]
+    [InlineData("S", "StaticObstacle")]
+    [InlineData("O", "Obstacle")]
+    [InlineData("E", "EmptyCage")]
+    public void ATapOnAPieceThatCannotBurnSpendsNoMove(string piece, string kind)
+    {
+        Level("N1 N2|" + piece + " N3").Execute("touch 0 1");
+        Assert.Equal(0, The.gameLogic.passedMoves);
+        Assert.Contains(The.gameLogic.GetVisibleCandies(), c => c.GetKind().ToString() == kind);
     }
 
     [Fact]

@@ -32,8 +32,8 @@ public class LeaderboardTests
             host.Wait(2);
             The.gameLogic.AddScoreNoMult(3060, The.gameLogic.gameObject, ColorKind.Random);
             host.Wait(2);
-            Assert.Equal(3060, Local.Scores["lb_first_1"]);
-            Assert.Contains("Leaderboard lb_first_1: Local user 3060", Log(() => Integration.ShowLeaderboard(Campaign.FirstCampaign, 1)));
+            Assert.Equal(23060, Local.Scores["lb_first_1"]);
+            Assert.Contains("Leaderboard lb_first_1: Local user 23060", Log(() => Integration.ShowLeaderboard(Campaign.FirstCampaign, 1)));
             Integration.ReportCampaignCompleted(Campaign.FirstCampaign);
             Assert.Equal(100, Local.Achievements["ach_first_done"]);
             Assert.Contains("ach_first_done 100%", Log(LeaderboardAchievementService.ShowUI));

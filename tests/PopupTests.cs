@@ -28,6 +28,8 @@ public class PopupTests
             Assert.Null(Popup<QuitMissionPopup>());
             Assert.True(The.gameLogic.ended);
             Assert.Equal(1, ProgressLogic.GetLevelProgress(Campaign.FirstCampaign, 1).TimesFailed);
+            host.Wait(1);
+            Assert.Equal(3, Application.loadedLevel);
             Assert.NotNull(Popup<MissionPopup>());
         }
         finally { host.Stop(); }

@@ -26,11 +26,12 @@ public class ProgressTests
             Assert.True(ProgressLogic.IsLevelCompleted(L(1)));
             Assert.Equal(3, ProgressLogic.GetTotalStars());
             Assert.Same(L(2), ProgressLogic.GetNextUnlockedLevel());
+            Assert.Equal(3, Application.loadedLevel);
             Assert.Contains("Level 2", GameHost.Show());
             PlayerPrefs.DeleteAll();
             OnlineSaves.Reinit();
             host.Wait(2);
-            Assert.Equal(3060, ProgressLogic.GetLevelProgress(First, 1).MaxScores);
+            Assert.Equal(23060, ProgressLogic.GetLevelProgress(First, 1).MaxScores);
             host.Execute("click MissionPopup(Clone)/Play");
             host.Wait(2);
             Assert.Equal(2, The.level.Index);

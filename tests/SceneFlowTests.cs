@@ -85,6 +85,7 @@ public class SceneFlowTests
         ScenesLogic.LoadLevel(L(level)); Run();
         if (next) ScenesLogic.NextLevel(); else ScenesLogic.Replay();
         Run();
+        Assert.Equal(3, Application.loadedLevel);
         Assert.Contains(offered, Screen);
         Click(level == 100 ? "CompletedGamePopup(Clone)/Close" : "MissionPopup(Clone)/Close");
         Assert.Equal(rated == 0, Screen.Contains("RateGamePopup"));
