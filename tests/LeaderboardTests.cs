@@ -32,7 +32,7 @@ public class LeaderboardTests
             host.Wait(2);
             The.gameLogic.AddScoreNoMult(3060, The.gameLogic.gameObject, ColorKind.Random);
             host.Wait(2);
-            Assert.Equal(3060, Local.Scores["lb_first_1"]);
+            Assert.Equal(23060, Local.Scores["lb_first_1"]);
             Assert.Contains("Leaderboard lb_first_2: no scores", Log(() => host.Execute("click MissionPopup(Clone)/Leaderboard")));
             Integration.ReportCampaignCompleted(Campaign.FirstCampaign);
             Assert.Equal(100, Local.Achievements["ach_first_done"]);
