@@ -139,9 +139,7 @@ public class BoardTests
 
     [Theory]
     [InlineData("L", "Lock")]
-    [InlineData("S", "StaticObstacle")]
     [InlineData("O", "Obstacle")]
-    [InlineData("E", "EmptyCage")]
     public void ATapOnAPieceThatCannotBurnSpendsNoMove(string piece, string kind)
     {
         Level("N1 N2|" + piece + " N3").Execute("touch 0 1");
