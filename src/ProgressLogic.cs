@@ -229,6 +229,8 @@ public static class ProgressLogic
   {
     Wealth.ReturnLife();
     SetLevelCompletedRaw(campaign, levelIndex, scores);
+    if (StarsBought.ContainsKey(GetMaxUnlockedCampaign()))
+      AssignBoughtStars();
 
     var levelConfig = The.level;
     Debug.Log("Complete level " + levelConfig.Name);
@@ -549,7 +551,7 @@ public static class ProgressLogic
   }
 
   /// <summary>
-  /// Spends up to 2 stars on each completed level in the max unlocked campaign and returns the
+  /// Spends up to 2 of the stars each completed level lacks, in the max unlocked campaign and returns the
   /// remainder, never negative. Example: 5 stars over 2 completed levels leaves 1.
   /// </summary>
   static int AssignStars(int amount)
@@ -562,8 +564,9 @@ public static class ProgressLogic
       if (!IsLevelCompleted(level))
         continue;
       const int starsPerCount = 2;
-      IncreaseStarsCount(level, Math.Min(amount, starsPerCount));
-      amount -= starsPerCount;
+      var taken = Math.Min(amount, Math.Min(starsPerCount, 3 - GetStars(level)));
+      IncreaseStarsCount(level, taken);
+      amount -= taken;
     }
     return Mathf.Max(0, amount);
   }

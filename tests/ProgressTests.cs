@@ -59,13 +59,23 @@ public class ProgressTests
     public void BoughtStarsRaiseTheCompletedLevels()
     {
         Fresh();
-        Wealth.playerWealth.AddLocally(WealthType.RUBIES, 25, TransactionType.Bonus, System.DateTime.UtcNow);
-        ProgressLogic.SetLevelCompletedRaw(First, 1, 1530);
-        ProgressLogic.SetLevelCompletedRaw(First, 2, 99999);
-        Assert.True(Integration.ConvertRubiestoStarsWithBonus(5));
-        Assert.Equal(3060, ProgressLogic.GetLevelProgress(First, 1).MaxScores);
-        Assert.Equal(99999, ProgressLogic.GetLevelProgress(First, 2).MaxScores);
+        Wealth.playerWealth.AddLocally(WealthType.RUBIES, 10, TransactionType.Bonus, System.DateTime.UtcNow);
+        ProgressLogic.SetLevelCompletedRaw(First, 1, 99999);
+        ProgressLogic.SetLevelCompletedRaw(First, 2, L(2).TargetScore);
+        Assert.True(Integration.ConvertRubiestoStarsWithBonus(2));
+        Assert.Equal(99999, ProgressLogic.GetLevelProgress(First, 1).MaxScores);
+        Assert.Equal(3, ProgressLogic.GetStars(L(2)));
         Assert.Equal(6, ProgressLogic.GetTotalStars());
+    }
+
+    [Fact]
+    public void StarsBoughtBeforeAnyWinGoToTheLevelWon()
+    {
+        Fresh();
+        ProgressLogic.AssignBoughtStars(2);
+        The.level = L(1);
+        ProgressLogic.SetLevelCompleted(First, 1, 1530);
+        Assert.Equal(3, ProgressLogic.GetStars(L(1)));
     }
 
     [Fact]
