@@ -551,7 +551,7 @@ public static class ProgressLogic
   }
 
   /// <summary>
-  /// Spends up to 2 of the stars each completed level lacks, in the max unlocked campaign and returns the
+  /// Spends on each completed level in the max unlocked campaign up to 2 of the stars it lacks and returns the
   /// remainder, never negative. Example: 5 stars over 2 completed levels leaves 1.
   /// </summary>
   static int AssignStars(int amount)
