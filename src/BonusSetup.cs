@@ -158,7 +158,7 @@ public class BonusSetup : BonusSetupAbstract {
 					}
 				} else if (now - dayStats > 1) {
 					temp.lastUsed =  DateTime.UtcNow;
-					temp.chainedUse = temp.chainedUse + 1;
+					temp.chainedUse = 0;
 				} else if (now == dayStats) {
 					temp.chainedUse = temp.chainedUse + 1;
 				} else {

@@ -74,7 +74,7 @@ public class BuyGoldScreenNew : IngamePopup
 		else
 		{
 			NGUITools.SetActive (descr.gameObject, true);
-			UIUtils.Localize (descr, "YouNeedMoreGoldDescr2");
+			UIUtils.Localize (descr, descrKey);
 			window.height = 500;
 		}
 	}

@@ -18,18 +18,20 @@ public class BuyStarsPopup : IngamePopup
 	private int rubiesExchange;
 	private int goldExchange;
 	
-	public static void ShowPopup(System.Action onClose = null, System.Action onConvert = null) 
+	public static BuyStarsPopup ShowPopup(System.Action onClose = null, System.Action onConvert = null) 
 	{
 		IngamePopup popupObject = PrefabLibrary.GetPopup(typeof(BuyStarsPopup));
 		if (popupObject != null) {
-			// Only onClose and onConvert are set here, so rubiesExchange stays zero unless
-			// SetRubies or SetGold is called afterwards.
+			// Only onClose and onConvert are set here: the caller sets the rubies on the returned
+			// popup with SetRubies or SetGold.
 			BuyStarsPopup newPopup = NGUITools.AddChild(GuiBase.GetPopupParent(), popupObject.gameObject).GetComponent<BuyStarsPopup>();
 			newPopup.StartAnimation();
 			newPopup.onClose = onClose;
 			newPopup.onConvert = onConvert;
+			return newPopup;
 		} else {
 			Debug.Log("BuyScreenNew not found!");
+			return null;
 		}
 	}
 	
@@ -72,7 +74,7 @@ public class BuyStarsPopup : IngamePopup
 		else
 		{
 			NGUITools.SetActive (descr.gameObject, true);
-			UIUtils.Localize (descr, "YouNeedMoreGoldDescr2");
+			UIUtils.Localize (descr, descrKey);
 			window.height = 500;
 		}
 	}
@@ -87,12 +89,10 @@ public class BuyStarsPopup : IngamePopup
 	void InitButtons(System.Action action = null) 
 	{
 		UIEventListener.Get (exchangeButton).onClick = (GameObject go) => {
-			// The success popup still shows the gold icon and the gold text, even though the
-			// conversion is to stars.
 			if (Integration.ConvertRubiesToStars(rubiesExchange)) {
 				if (onConvert == null) {
 					// With no onConvert the popup closes only after the reward popup is dismissed.
-					SmallItemPopup.ShowPopup("gold-icon", String.Format(Localization.Get("GotGold"), rubiesExchange*RubySetup.RubiesToGoldRatio), () => {
+					SmallItemPopup.ShowPopup("star-icon", String.Format(Localization.Get("GotStars"), rubiesExchange/RubySetup.StarToRubyRatio), () => {
 						Close();
 						if (action != null) 
 						{

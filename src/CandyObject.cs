@@ -150,9 +150,8 @@ public abstract class CandyObject : UnityEngine.MonoBehaviour
 		initialScale = transform.localScale;
 		if (sprites != null && sprites.Count > 0 && render != null)
 		{
-			// Random.Range with ints excludes the upper bound, so the last sprite is never chosen.
-			// With 3 sprites it picks index 0 or 1, and with 1 sprite it picks index 0.
-			render.sprite = sprites[UnityEngine.Random.Range(0, sprites.Count - 1)];
+			// Random.Range with ints excludes the upper bound, so any sprite may be chosen.
+			render.sprite = sprites[UnityEngine.Random.Range(0, sprites.Count)];
 		}
 		gameObject.AddComponent<CandyObjectTouch>();
 		if (cell.cellConfig.cage)

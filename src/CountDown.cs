@@ -77,6 +77,7 @@ public class CountDown : IgnoreTimeScale
                 if (action != null)
                 {
                     action();
+                    action = null;
                 }
             }
 
@@ -97,23 +98,23 @@ public class CountDown : IgnoreTimeScale
             // and the error button stays visible.
             if (myTimer <= 0)
             {
-                // invisibleTimerEnabled is not cleared here, so the action fires again on every
-                // later frame.
-                timerEnabled = false;
+                invisibleTimerEnabled = false;
                 if (action != null)
                 {
                     action();
+                    action = null;
                 }
             }
             myLabel.text = string.Format("{0:0}:{1}", 0, Utils.Format00(0));
         }
         else
         {
-            // When neither timer is running, a non-null action runs on every frame.
+            // When neither timer is running, a non-null action runs once.
             if (action != null)
             {
                 Debug.Log("Timer finished - running action!");
                 action();
+                action = null;
             }
         }
     }

@@ -293,8 +293,7 @@ public class GuiSettings : MonoBehaviour
         var count = 0;
         foreach (var vert in verts)
         {
-            // x is normalized by right, not by width, so the phase only spans 0..1 when left is 0.
-            var i = (vert.x - left)/right;
+            var i = (vert.x - left)/(right - left);
             // sin*cos equals sin(2x)/2, which gives one full wave with half the amplitude.
             verts[count] = new Vector3(vert.x, vert.y + deformationValue*Mathf.Sin(i*Mathf.PI)*Mathf.Cos(i*Mathf.PI), vert.z);
             count++;
@@ -306,7 +305,7 @@ public class GuiSettings : MonoBehaviour
         var count = 0;
         foreach (var vert in verts)
         {
-            var i = (vert.x - left)/right;
+            var i = (vert.x - left)/(right - left);
             verts[count] = new Vector3(vert.x, vert.y + deformationValue*Mathf.Sin(i*Mathf.PI), vert.z);
             count++;
         }
@@ -350,7 +349,7 @@ public class GuiSettings : MonoBehaviour
 
             var p = new Vector3((c1.x + c2.x + c3.x + c4.x)/4.0f, 0);
             // A glyph's centre x is mapped onto the arc from 90°+angle down to 90°-angle.
-            var di = Mathf.Lerp(Mathf.PI/2.0f + angle, Mathf.PI/2.0f - angle, p.x/width);
+            var di = Mathf.Lerp(Mathf.PI/2.0f + angle, Mathf.PI/2.0f - angle, (p.x - left)/width);
 
             var point = new Vector3(c.x + Mathf.Cos(di)*R, Mathf.Sin(di)*R);
 
@@ -414,7 +413,7 @@ public class GuiSettings : MonoBehaviour
         var count = 0;
         foreach (var vert in verts)
         {
-            var i = (vert.x - left)/right;
+            var i = (vert.x - left)/(right - left);
             verts[count] = new Vector3(vert.x - dagree*Mathf.Cos(i*Mathf.PI), vert.y + dagree*Mathf.Sin(i*Mathf.PI),
                 vert.z);
             count++;

@@ -214,6 +214,9 @@ internal class Integration : MonoBehaviour
         if (Auth.currentAuth == null) {
             Debug.Log("Not authorized!");
             GuiBase.HideProgress();
+            Destroy(The.paymentService);
+            Auth.isReady = false;
+            Auth.loginData = null;
             yield break;
         }
 
@@ -256,8 +259,11 @@ internal class Integration : MonoBehaviour
             }
             finally
             {
-                // Set in finally so the wait loop ends even when loading the local save throws.
-                ready = true;
+                // Set in finally so the wait loop ends even when loading the local save throws. A
+                // late response leaves it alone, as ready then belongs to stage three.
+                if (!timer2.IsEnded()) {
+                    ready = true;
+                }
             }
         });
 
@@ -279,9 +285,9 @@ internal class Integration : MonoBehaviour
             {
                 var resp = WWWRequestEncoder.DecodeResponse<FriendInfoResponse>(request, FriendInfoResponse.Deserialize);
                 if (resp != null) {
-                    // Levels with a recorded score are set, and every lower level in that campaign
-                    // is filled with a random score of 20000–29999. Every campaign keyed below the
-                    // highest scored one is filled completely.
+                    // Levels with a recorded score are set, and every lower level without one in
+                    // that campaign is filled with a random score of 20000–29999. Every campaign
+                    // keyed below the highest scored one is filled completely.
                     if (The.progress == null) {
                         The.progress = Progress.CreateDefaultSave();
                     }
@@ -303,7 +309,8 @@ internal class Integration : MonoBehaviour
                             }
 
                             for (int levelNo = 1; levelNo <= maxLevelWithScore; ++levelNo) {
-                                ProgressLogic.SetLevelCompletedRaw(campaignAndLevelsInfo.Key, levelNo, 20000 + Random.Range(0, 10000));
+                                if (!campaignAndLevelsInfo.Value.levelScores.ContainsKey(levelNo))
+                                    ProgressLogic.SetLevelCompletedRaw(campaignAndLevelsInfo.Key, levelNo, 20000 + Random.Range(0, 10000));
                             }
                         }
                         // Complete all campaigns before...

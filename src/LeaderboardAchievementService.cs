@@ -86,7 +86,10 @@ public class LeaderboardAchievementService : MonoBehaviour
             Debug.Log("Not authenticated to unlock achievements");
             return;
         }
-        ReportAchievement(instance.GetAchievementId(campaign, index), 100d);
+        var achievementId = instance.GetAchievementId(campaign, index);
+        // An empty ID means there is no achievement for this level.
+        if (!string.IsNullOrEmpty(achievementId))
+            ReportAchievement(achievementId, 100d);
     }
 
     private static void ReportAchievement(string achievementId, double progress)

@@ -111,9 +111,9 @@ public class Minimap : MonoBehaviour {
         cells.Clear();
         // Also removes children that were never tracked in the dictionary, leaving the panel
         // empty.
-        foreach (Transform child in GetMapPanel().transform)
+        for (int i = GetMapPanel().transform.childCount - 1; i >= 0; i--)
         {
-            NGUITools.DestroyImmediate(child.gameObject);
+            NGUITools.DestroyImmediate(GetMapPanel().transform.GetChild(i).gameObject);
         }
     }
 }

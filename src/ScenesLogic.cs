@@ -97,7 +97,10 @@ public static class ScenesLogic
 
     AsyncOperation async = Application.LoadLevelAsync(scene);
     if (async == null)
+    {
+      loading = false;
       yield break;
+    }
 
     // With activation held back, Unity stops async.progress at 0.9, which is why the loop exits at
     // that value rather than at 1.
@@ -128,7 +131,10 @@ public static class ScenesLogic
     Debug.Log("Application.CanStreamedLevelBeLoaded(scene) = " + Application.CanStreamedLevelBeLoaded(scene));
     AsyncOperation async = Application.LoadLevelAsync(scene);
     if (async == null)
+    {
+      loading = false;
       yield break;
+    }
 
     async.allowSceneActivation = false;
 

@@ -59,6 +59,7 @@ public static class ServerLevels
         catch (System.Exception e)
         {
             error = e.ToString();
+            lastResult = null;
             yield break;
         }
         string status = string.Empty;
@@ -107,6 +108,7 @@ public static class ServerLevels
             else
             {
                 Debug.LogError("Error downloading level " + lastResult);
+                Object.Destroy(go);
                 ConfirmPopup.ShowPopup(Localization.Get("NoRandomLevels"), string.Empty, ScenesLogic.QuitGame, ScenesLogic.QuitGame);
             }
         }
@@ -130,7 +132,12 @@ public static class ServerLevels
         var action = admin ? "markAsBanned" : "rateAsBanned";
         var p=new DictionaryFixed<string, string>();
         p.Add("uid", The.level.id);
-        Integration.StartCoroutine(ServerAction(action, p));
+        Integration.StartCoroutine(MarkLevelAsBannedCoroutine(action, p));
+    }
+
+    private static IEnumerator MarkLevelAsBannedCoroutine(string action, DictionaryFixed<string, string> p)
+    {
+        yield return Integration.StartCoroutine(ServerAction(action, p));
       PlayRandomLevel(currentLevelIsChecked);
     }
 

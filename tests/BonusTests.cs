@@ -25,7 +25,7 @@ public class BonusTests
     [InlineData(0, 1, 0, 1)]
     [InlineData(1, 1, 10, 2)]
     [InlineData(1, 7, 5, 1)]
-    [InlineData(3, 3, 25, 5)]
+    [InlineData(3, 3, 5, 1)]
     public void ChainedBonusFollowsTheDays(int daysAgo, int chainedUse, int rubies, int nextUse)
     {
         TestGame.Reset();

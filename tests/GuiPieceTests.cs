@@ -49,7 +49,12 @@ public class GuiPieceTests
         EngineLoop.Step(0.5f);
         Assert.Equal((0, true, "0:00"), (acted, button.gameObject.activeSelf, countDown.GetComponent<UILabel>().text));
         EngineLoop.Step(0.6f);
+        EngineLoop.Step(0.1f);
         Assert.Equal(1, acted);
+        countDown.action = () => acted++;
+        EngineLoop.Step(0.1f);
+        EngineLoop.Step(0.1f);
+        Assert.Equal(2, acted);
         countDown.SetTimer(5, 0, false, button);
         Assert.False(button.gameObject.activeSelf);
     }
@@ -67,6 +72,8 @@ public class GuiPieceTests
         countDown.SetTimer(timer, 0, hideSeconds, button);
         EngineLoop.Step(0.5f);
         Assert.Equal((text, actions), (countDown.GetComponent<UILabel>().text, acted));
+        EngineLoop.Step(0.1f);
+        Assert.Equal(actions, acted);
     }
 
     [Fact]
@@ -252,5 +259,10 @@ public class GuiPieceTests
         GuiSettings.ApplyTextDeformation(verts, 0, 2, style, value, "Z");
         Assert.Equal(x, verts[1].x, 3);
         Assert.Equal(y, verts[1].y, 3);
+        var centred = new BetterList<Vector3>();
+        foreach (var vx in new[] { -1f, -0.5f, 0f, 1f }) centred.Add(new Vector3(vx, 0, 0));
+        GuiSettings.ApplyTextDeformation(centred, -1, 1, style, value, "Z");
+        Assert.Equal(x - 1, centred[1].x, 3);
+        Assert.Equal(y, centred[1].y, 3);
     }
 }

@@ -71,6 +71,17 @@ public class RubyTests
         Assert.Equal(1000, ProgressLogic.GetCurrentGold());
     }
 
+    [Fact]
+    public void StarsPopupExchangesTheRubiesItIsGiven()
+    {
+        Fresh(12);
+        BuyStarsPopup.ShowPopup().SetRubies(12);
+        EngineLoop.Run(0.5f);
+        Assert.Equal("12 [ruby]", Text("BuyStarsPopup(Clone)/Rubies"));
+        Click("BuyStarsPopup(Clone)/Exchange");
+        Assert.Equal(0, Rubies);
+    }
+
     [Theory]
     [InlineData("gold", 0, 10, false, 10, 0, 0)]
     [InlineData("gold", 11, 10, false, 10, 0, 0)]

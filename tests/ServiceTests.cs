@@ -219,9 +219,22 @@ public class ServiceTests
             for (int i = 0; i < 300 && !Saves.isReady; i++) EngineLoop.Step(0.05f);
             Assert.True(Saves.isReady);
             Assert.InRange(ProgressLogic.GetLevelScores(Campaign.FirstCampaign, 1), 20000, 29999);
+            Assert.Equal(500, ProgressLogic.GetLevelScores(Campaign.FirstCampaign, 3));
             Assert.Equal(3, ProgressLogic.GetTotalCompletedLevelsCount(The.progress));
             Assert.Equal(1, PlayerPrefs.GetInt("LegacyServerSaveProcessed4"));
             Assert.IsType<AndroidPlayStore>(The.paymentService);
+        }
+        finally { host.Stop(); }
+    }
+
+    [Fact]
+    public void AFailedLegacySignInDropsTheLegacyServiceAndWaitsForTheRealOne()
+    {
+        var host = Boot(() => { SystemInfo.deviceUniqueIdentifier = ""; The.setup = new SetupPet { LegacyDeviceUniqueIdentifier = true }; });
+        try
+        {
+            Assert.Null(Integration.instance.GetComponent<AndroidPlayStoreLegacy>());
+            Assert.Contains("FailedToAuthorize", StatisticCollector.events);
         }
         finally { host.Stop(); }
     }
