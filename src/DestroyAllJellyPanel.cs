@@ -11,7 +11,7 @@ public class DestroyAllJellyPanel: TargetItem
 
 	public override void SetNewCount ()
 	{
-		newCount = (int)The.gameLogic.totalNoOfJellies;
+		newCount = The.gameLogic.totalNoOfJellies;
 	}
 
 	public override void SyncLabels ()

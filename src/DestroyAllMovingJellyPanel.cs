@@ -11,7 +11,7 @@ public class DestroyAllMovingJellyPanel: TargetItem
 
 	public override void SetNewCount ()
 	{
-		newCount = (int)The.gameLogic.totalNoOfMovingJellies;
+		newCount = The.gameLogic.totalNoOfMovingJellies;
 	}
 
 	public override void SyncLabels ()

@@ -252,7 +252,7 @@ public class GameLogic : MonoBehaviour
     }
 
     public List<CandyObject> GetVisibleCandies() { return candies.FindAll(c => c.Cell != null && c.Cell.IsVisible()); }
-    public long GetLeaderboardScores() { return (int)score; }
+    public long GetLeaderboardScores() { return score; }
     public void Lock() { locks++; }
     public void Unlock() { locks--; }
     public void LockFall() { fallLocks++; }
@@ -296,7 +296,7 @@ public class GameLogic : MonoBehaviour
     public void AddScoreNoMult(int points, GameObject from, ColorKind color)
     {
         if (points <= 0) { return; }
-        score = (pint)((int)score + points);
+        score = score + points;
         var text = NGUITools.AddChild(GameGuiJelly.instance.gameObject, GamePrefabs.instance.textAnimation.gameObject).GetComponent<TextAnimation>();
         text.SetPosition(from.transform.position);
         text.SetColor((int)color);
@@ -350,7 +350,7 @@ public class GameLogic : MonoBehaviour
         switch (The.level.WinCondition)
         {
             case WinCondition.Scores:
-                return (int)score >= The.level.TargetScore;
+                return score >= The.level.TargetScore;
             case WinCondition.DestroyAllJelly:
                 return totalNoOfJellies == 0;
             case WinCondition.DestroyAllChocolate:
@@ -577,7 +577,7 @@ public class GameLogic : MonoBehaviour
         }
         if (The.level.Campaign != Campaign.None)
         {
-            ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, (int)score);
+            ProgressLogic.SetLevelCompleted(The.level.Campaign, The.level.Index, score);
             if (Integration.EnabledLeaderboards())
             {
                 LeaderboardAchievementService.PublishScore(The.level.Campaign.ToString(), The.level.Index, ProgressLogic.GetLeaderboardScore());

@@ -24,7 +24,7 @@ public class PassedTimeCountDown : MonoBehaviour {
 
     void Update () {
         // The limit is truncated to whole seconds before the elapsed time is taken away.
-        myTimer = (int)The.gameLogic.TimeLimit - (float)The.gameLogic.passedTime;
+        myTimer = (int)The.gameLogic.TimeLimit - The.gameLogic.passedTime;
 
         int minutes = 0, seconds = 0, hours = 0;
 

@@ -239,7 +239,7 @@ public static class ProgressLogic
       var progress = GetCampaignProgress(levelConfig.Campaign);
       // Unlocks the following level; Max keeps a replay of an earlier level from lowering
       // progress. Example: max 5, completing index 3 leaves 5.
-      progress.maxUnlockedLevelIndex = (pint)Mathf.Max((int)progress.maxUnlockedLevelIndex, levelConfig.Index + 1);
+      progress.maxUnlockedLevelIndex = Mathf.Max(progress.maxUnlockedLevelIndex, levelConfig.Index + 1);
     }
 
     Server.UpdateLastLevel(levelConfig.Index, levelConfig.Campaign, true, scores);
@@ -253,7 +253,7 @@ public static class ProgressLogic
   public static void SetLevelCompletedRaw(Campaign campaign, int levelIndex, int scores)
   {
     var progress = GetCampaignProgress(campaign);
-    progress.maxUnlockedLevelIndex = (pint)Mathf.Max((int)progress.maxUnlockedLevelIndex, levelIndex + 1);
+    progress.maxUnlockedLevelIndex = Mathf.Max(progress.maxUnlockedLevelIndex, levelIndex + 1);
 
     {
       Debug.Log("Level completed:" + campaign + " #" + levelIndex + ":" + scores);
@@ -430,7 +430,7 @@ public static class ProgressLogic
 
     // Either an unlock index past the last level or a score on the last level counts as
     // completion.
-    return (int)campaignProgress.maxUnlockedLevelIndex > campaignConfig.LevelCount || IsLevelCompleted(lastLevel);
+    return campaignProgress.maxUnlockedLevelIndex > campaignConfig.LevelCount || IsLevelCompleted(lastLevel);
   }
 
   public static bool CanSkipMap(LevelConfig next)

@@ -9,7 +9,7 @@ public class ScorePanel : MonoBehaviour
 
     public void Sync()
     {
-        SetScore(score, (int)The.gameLogic.score, "{0}");
+        SetScore(score, The.gameLogic.score, "{0}");
     }
 
     public static void SetScore(UILabel label, int score, string format)

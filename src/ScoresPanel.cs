@@ -8,14 +8,14 @@ public class ScoresPanel : TargetItem
 
     public override void SetNewCount()
     {
-        newCount = (int)The.gameLogic.score;
+        newCount = The.gameLogic.score;
     }
 
     public override void SyncLabels()
     {
         if (score != null)
         {
-            ScorePanel.SetScore(score, (int)The.gameLogic.score, "{0}/" + The.level.TargetScore);
+            ScorePanel.SetScore(score, The.gameLogic.score, "{0}/" + The.level.TargetScore);
 
             // A score of zero or less takes the zero colour.
             if (currentCount <= 0)
@@ -30,7 +30,7 @@ public class ScoresPanel : TargetItem
 
         if (count != null)
         {
-            ScorePanel.SetScore(count, (int)The.gameLogic.score, "{0}/" + The.level.TargetScore);
+            ScorePanel.SetScore(count, The.gameLogic.score, "{0}/" + The.level.TargetScore);
 
             if (currentCount <= 0)
             {
