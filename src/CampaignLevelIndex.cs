@@ -128,8 +128,7 @@ public class CampaignLevelIndex
     /// </summary>
     public static CampaignLevelIndex ConvertLevelConfig(LevelConfig level)
     {
-        CampaignLevelIndex levelIndex = new CampaignLevelIndex(level.Campaign, level.Index);
-        return levelIndex;
+        return new CampaignLevelIndex(level.Campaign, level.Index);
     }
 
     /// <summary>

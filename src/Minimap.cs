@@ -46,8 +46,7 @@ public class Minimap : MonoBehaviour {
                     CellConfig cc = levelConfig.rows[y].cells[x];
                     if (cc.isAvalable)
                     {
-                        CellConfigSprite ccs = null;
-                        ccs = GetCell(x, y);
+                        CellConfigSprite ccs = GetCell(x, y);
                     
                         if (ccs == null)
                         {

@@ -142,13 +142,11 @@ public static class ProgressLogic
     }
     if (maxUnlockedLevel == 0)
     {
-      var result = CampaignLevelIndex.ConstructValidLevelIndex(maxUnlockedCampaign, 1);
-      return result;
+      return CampaignLevelIndex.ConstructValidLevelIndex(maxUnlockedCampaign, 1);
     }
     else
     {
-      var result = CampaignLevelIndex.ConstructValidLevelIndex(maxUnlockedCampaign, maxUnlockedLevel);
-      return result;
+      return CampaignLevelIndex.ConstructValidLevelIndex(maxUnlockedCampaign, maxUnlockedLevel);
     }
   }
 
@@ -380,8 +378,7 @@ public static class ProgressLogic
 
   public static bool IsCampaignUnlocked(Campaign campaign)
   {
-    var state = GetCampaignUnlockState(campaign);
-    return state == UnlockState.Unlocked;
+    return GetCampaignUnlockState(campaign) == UnlockState.Unlocked;
   }
 
   public static UnlockState GetCampaignUnlockState(Campaign campaign)

@@ -117,8 +117,7 @@ public class TextAnimation : MonoBehaviour
         // world.
         Vector3 screenPoint = Camera.main.WorldToScreenPoint(position);
         
-        Vector3 premultipled = GuiBase.GuiCamera.ScreenToWorldPoint(screenPoint);
-        transform.position = premultipled;
+        transform.position = GuiBase.GuiCamera.ScreenToWorldPoint(screenPoint);
         // z is zeroed so the label stays on the GUI plane.
         transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y);
     }
