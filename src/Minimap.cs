@@ -37,7 +37,7 @@ public class Minimap : MonoBehaviour {
             int sizeY = levelConfig.numberOfRows;
             // Centres a map smaller than 9×9 using 26-pixel cells; a 7-column level moves right by
             // (9 − 7) × 26 / 2 = 26. The shift is added on top of the current position.
-            GetMapPanel().transform.localPosition += new Vector3((9 - sizeX)*26/2f, -(9 - sizeY)*26/2f);
+            GetMapPanel().transform.localPosition += new Vector3((9 - sizeX)*CellConfigSprite.CellSize/2f, -(9 - sizeY)*CellConfigSprite.CellSize/2f);
             for (int x = 0; x < sizeX; x++)
             {
                 for (int y = 0; y < sizeY; y++)

@@ -40,7 +40,7 @@ public static class ScoresSetup {
                 // Scales with the size of the match; a splash burn always scores 10.
                 return 10 * totalBurned;
             case BurnKind.Splash:
-                return 10;
+                return SplashBurn;
             default:
                 Debug.LogError("Unknown " + burnKind);
                 return 0;
