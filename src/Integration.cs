@@ -454,7 +454,7 @@ internal class Integration : MonoBehaviour
                         return;
                     }
 
-                    var resp = WWWRequestEncoder.DecodeResponse<P>(www, P.Deserialize);
+                    var resp = WWWRequestEncoder.DecodeResponse<PingResponse>(www, PingResponse.Deserialize);
                     if (resp != null)
                     {
                         if (resp.bonuses != null && resp.bonuses.Count > 0)

@@ -6,16 +6,16 @@ using System.Text.Json;
 /// <summary>
 /// The ping's answer: bonuses (by BonusKind name) to grant, the statistics level, and gifts.
 /// </summary>
-public class P
+public class PingResponse
 {
     public List<Bonus> bonuses;
     public int sl;
     public List<Gift> gifts;
 
-    public static P Deserialize(string text)
+    public static PingResponse Deserialize(string text)
     {
         var root = JsonDocument.Parse(text).RootElement;
-        var p = new P();
+        var p = new PingResponse();
         JsonElement e;
         if (root.TryGetProperty("bonuses", out e)) {
             p.bonuses = e.EnumerateArray().Select(b => BonusSetup.GetBonus(Enum.Parse<BonusKind>(b.GetString()))).ToList();
