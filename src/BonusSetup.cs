@@ -137,36 +137,36 @@ public class BonusSetup : BonusSetupAbstract {
 	/// read, or the reward would use the advanced step.
 	/// </summary>
 	private static void UpdateBonusData(Bonus bonus, BonusHistoryHolder historyHolder) {
-		var temp = historyHolder.GetHistory ((bonus.bonusId));
+		var history = historyHolder.GetHistory ((bonus.bonusId));
 		switch (bonus.bonusType) {
 		case BonusType.PER_DAY_CHAINED:
-			if (temp == null)
-				temp = new BonusHistory (DateTime.UtcNow, 0);
+			if (history == null)
+				history = new BonusHistory (DateTime.UtcNow, 0);
 			else {
-				var dayStats =(int)((temp.lastUsed - Utils.UnixStartTime).TotalMilliseconds / 1000 / 60 / 60 / 24);
+				var dayStats =(int)((history.lastUsed - Utils.UnixStartTime).TotalMilliseconds / 1000 / 60 / 60 / 24);
 				var now =(int) ((DateTime.UtcNow - Utils.UnixStartTime).TotalMilliseconds / 1000 / 60 / 60 / 24);
 				Debug.Log("Days:" + (now - dayStats));
 				// Claimed on the next consecutive day, so the streak advances. When the streak
 				// reaches the bonus's day count it wraps back to 1. For example, with 7 days, step
 				// 7 goes to 1.
 				if (now - dayStats == 1 ) {
-					temp.lastUsed =  DateTime.UtcNow;
-					if (temp.chainedUse == ((ChainedBonus) bonus).days) {
-						temp.chainedUse = 1;	
+					history.lastUsed =  DateTime.UtcNow;
+					if (history.chainedUse == ((ChainedBonus) bonus).days) {
+						history.chainedUse = 1;	
 					} else {
-						temp.chainedUse = temp.chainedUse + 1;
+						history.chainedUse = history.chainedUse + 1;
 					}
 				} else if (now - dayStats > 1) {
-					temp.lastUsed =  DateTime.UtcNow;
-					temp.chainedUse = 0;
+					history.lastUsed =  DateTime.UtcNow;
+					history.chainedUse = 0;
 				} else if (now == dayStats) {
-					temp.chainedUse = temp.chainedUse + 1;
+					history.chainedUse = history.chainedUse + 1;
 				} else {
-					if (temp.chainedUse == ((ChainedBonus) bonus).days) {
-						temp.chainedUse = -1;
+					if (history.chainedUse == ((ChainedBonus) bonus).days) {
+						history.chainedUse = -1;
 					} else {
-						if (temp.chainedUse == -1) {
-							temp = new BonusHistory (DateTime.UtcNow, 1);
+						if (history.chainedUse == -1) {
+							history = new BonusHistory (DateTime.UtcNow, 1);
 						} 
 					}
 				}
@@ -175,14 +175,14 @@ public class BonusSetup : BonusSetupAbstract {
 		case BonusType.ONE_TIME:
 			// A one-time bonus is always replaced with a spent history whose oneTimeAllowed is
 			// false, so later checks return false.
-			temp = new BonusHistory (DateTime.UtcNow, 1);
-			temp.oneTimeAllowed = false;
-			temp.lastUsed = DateTime.UtcNow;
+			history = new BonusHistory (DateTime.UtcNow, 1);
+			history.oneTimeAllowed = false;
+			history.lastUsed = DateTime.UtcNow;
 			break;
 		}
 		// The history is stored and saved after every bonus type, even when the branch left it
 		// unchanged.
-		historyHolder.AddHistory(bonus.bonusId, temp);
+		historyHolder.AddHistory(bonus.bonusId, history);
 		SetHistoryInPrefs(historyHolder);
 	}
 

@@ -16,10 +16,10 @@ public class CollectTargetItemsPanel: MonoBehaviour
 			var list = The.level.TargetCandies;
 			var count = list.Count;
 			var i = 0;
-			foreach (var targetCreamp in list) {
+			foreach (var itemCount in list) {
 				
                 var targetItem = NGUITools.AddChild(gameObject, GameGuiJelly.instance.targetItemPrefab.gameObject).GetComponent<TargetItem>();
-				targetItem.SetItemCount(targetCreamp, gameObject);
+				targetItem.SetItemCount(itemCount, gameObject);
 				targetItem.SetPosition (i, count);
 				items.Add (targetItem);
 				i++;

@@ -16,9 +16,9 @@ public class DestroyTargetItemsPanel: MonoBehaviour
 			var list = The.level.TargetCandies;
 			var count = list.Count;
 			var i = 0;
-			foreach (var targetCreamp in list) {
+			foreach (var itemCount in list) {
         var targetItem = NGUITools.AddChild(gameObject, GameGuiJelly.instance.targetItemPrefab.gameObject).GetComponent<TargetItem>();
-				targetItem.SetItemCount(targetCreamp, gameObject);
+				targetItem.SetItemCount(itemCount, gameObject);
 				targetItem.SetPosition (i, count);
 				items.Add (targetItem);
 				i++;

@@ -23,9 +23,9 @@ public class GameObjectsAlphaNumericSort : MonoBehaviour
         // Ordinal comparison goes by character codes, so "10" sorts before "2".
         list.Sort(TransformComparable);
         var count = 0;
-        foreach (var transform1 in list)
+        foreach (var child in list)
         {
-            transform1.SetSiblingIndex(count);
+            child.SetSiblingIndex(count);
             count++;
         }
     }

@@ -84,8 +84,8 @@ internal class Integration : MonoBehaviour
         // The legacy merge runs at most once per install. The flag is saved before the merge
         // starts, so a crash or timeout in the middle does not repeat it.
         if (The.setup.LegacyDeviceUniqueIdentifier && PartnerSetup.partner == PartnerKind.PlaystoreAndroid) {
-            var p = PlayerPrefs.GetInt("LegacyServerSaveProcessed4", 0);
-            if (p == 0) {
+            var legacySaveProcessed = PlayerPrefs.GetInt("LegacyServerSaveProcessed4", 0);
+            if (legacySaveProcessed == 0) {
                 Debug.Log("Merge saves");
                 PlayerPrefs.SetInt("LegacyServerSaveProcessed4", 1);
                 PlayerPrefs.Save();

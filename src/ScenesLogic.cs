@@ -62,28 +62,28 @@ public static class ScenesLogic
     PreloadScreen.Load(3, null, MainMenuUi.SetProgress, Integration.instance);
   }
 
-  public static void LoadScene(int scene, Action<float> setProgress, MonoBehaviour gameObject)
+  public static void LoadScene(int scene, Action<float> setProgress, MonoBehaviour owner)
   {
     // The progress callback is reset even when the load is refused.
     setProgress(0f);
     if (!loading)
     {
-      if (gameObject == null)
+      if (owner == null)
       {
         Debug.LogError("Run Integration.Init()");
       }
-      gameObject.StartCoroutine(LoadSceneCoroutine(scene, setProgress));
+      owner.StartCoroutine(LoadSceneCoroutine(scene, setProgress));
     }
     else
       Debug.LogError("Already loading level " + scene);
   }
 
-  public static void LoadScene(string sceneString, Action<float> setProgress, MonoBehaviour gameObject)
+  public static void LoadScene(string sceneString, Action<float> setProgress, MonoBehaviour owner)
   {
     setProgress(0f);
     if (!loading)
     {
-      gameObject.StartCoroutine(LoadSceneCoroutine(sceneString, setProgress));
+      owner.StartCoroutine(LoadSceneCoroutine(sceneString, setProgress));
     }
     else
       Debug.LogError("Already loading level " + sceneString);

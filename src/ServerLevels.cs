@@ -73,9 +73,9 @@ public static class ServerLevels
     {
         var action = "publish";
         var getParams = new DictionaryFixed<string, string>();
-      var tmp=new DictionaryFixed<string,string>();
-      tmp.Add("level", level.Serialize());
-      yield return Integration.StartCoroutine(ServerAction(action, getParams, tmp));
+      var postParams=new DictionaryFixed<string,string>();
+      postParams.Add("level", level.Serialize());
+      yield return Integration.StartCoroutine(ServerAction(action, getParams, postParams));
     }
 
     public static void PlayRandomLevel(bool checkedLevel)
@@ -122,32 +122,32 @@ public static class ServerLevels
     public static void MarkLevelAsChecked()
     {
         var action = admin ? "markAsChecked" : "rateAsChecked";
-        var p = new DictionaryFixed<string, string>();
-        p.Add("uid", The.level.id);
-        Integration.StartCoroutine(ServerAction(action, p));
+        var getParams = new DictionaryFixed<string, string>();
+        getParams.Add("uid", The.level.id);
+        Integration.StartCoroutine(ServerAction(action, getParams));
     }
 
     public static void MarkLevelAsBanned()
     {
         var action = admin ? "markAsBanned" : "rateAsBanned";
-        var p=new DictionaryFixed<string, string>();
-        p.Add("uid", The.level.id);
-        Integration.StartCoroutine(MarkLevelAsBannedCoroutine(action, p));
+        var getParams=new DictionaryFixed<string, string>();
+        getParams.Add("uid", The.level.id);
+        Integration.StartCoroutine(MarkLevelAsBannedCoroutine(action, getParams));
     }
 
-    private static IEnumerator MarkLevelAsBannedCoroutine(string action, DictionaryFixed<string, string> p)
+    private static IEnumerator MarkLevelAsBannedCoroutine(string action, DictionaryFixed<string, string> getParams)
     {
-        yield return Integration.StartCoroutine(ServerAction(action, p));
+        yield return Integration.StartCoroutine(ServerAction(action, getParams));
       PlayRandomLevel(currentLevelIsChecked);
     }
 
     public static void RateLevel(int rating)
     {
         var action = "rate";
-        var p=new DictionaryFixed<string, string>();
-        p.Add("uid", The.level.id);
-        p.Add("rating", rating.ToString());
-        Integration.StartCoroutine(ServerAction(action, p));
+        var getParams=new DictionaryFixed<string, string>();
+        getParams.Add("uid", The.level.id);
+        getParams.Add("rating", rating.ToString());
+        Integration.StartCoroutine(ServerAction(action, getParams));
     }
 
     public static void InGameMenu()

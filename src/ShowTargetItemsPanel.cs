@@ -14,18 +14,18 @@ public class ShowTargetItemsPanel : MonoBehaviour
         if (items == null)
         {
             items = new List<TargetItem>();
-            List<ItemCount> sc = The.level.TargetCandies;
-            int total = sc.Count;
+            List<ItemCount> targets = The.level.TargetCandies;
+            int total = targets.Count;
 
-            int num = 0;
-            foreach (ItemCount itemCount in sc)
+            int index = 0;
+            foreach (ItemCount itemCount in targets)
             {
                 TargetItem ti = NGUITools.AddChild(gameObject, GameGuiJelly.instance.targetItemPrefab.gameObject).GetComponent<TargetItem>();
                 ti.SetItemCount(itemCount, gameObject);
                 // Sets out the items in a row centred on the panel.
-                ti.SetPosition(num, total);
+                ti.SetPosition(index, total);
                 items.Add(ti);
-                num++;
+                index++;
             }
         }
         else

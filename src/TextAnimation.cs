@@ -47,8 +47,8 @@ public class TextAnimation : MonoBehaviour
             alpha.delay = animDuration - time;
             if (back != null)
             {
-                TweenAlpha alpha2 = TweenAlpha.Begin(back.gameObject, time, endAlpha);
-                alpha2.delay = animDuration - time;
+                TweenAlpha backAlpha = TweenAlpha.Begin(back.gameObject, time, endAlpha);
+                backAlpha.delay = animDuration - time;
             }
             
             TweenLabelEffectColor effect = TweenLabelEffectColor.Begin(textNgui.gameObject, time, endColor);
@@ -154,9 +154,9 @@ public class TextAnimation : MonoBehaviour
         textNgui.gradientBottom = colors[colorKind%colors.Count];
     }
 
-    public void UpdateInitialPosition(Vector3 vector3)
+    public void UpdateInitialPosition(Vector3 position)
     {
-        SetPosition(vector3);
+        SetPosition(position);
     }
 
     public void Reset()
